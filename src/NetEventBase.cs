@@ -1,0 +1,18 @@
+public class NetEventBase
+{
+    public object eventValue;
+    public string eventData;
+    public string eventName;
+
+    public NetEventBase()
+    {
+        eventName = this.GetType().FullName;
+    }
+
+    public NetEventBase(string eventName, object ev, string evData)
+    {
+        this.eventValue = ev;
+        this.eventData = evData;
+        this.eventName = eventName;
+    }
+}

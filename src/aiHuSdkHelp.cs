@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class aiHuSdkHelp : MonoBehaviour {
+
+    public static string mAiHuSid = string.Empty;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class southEastAsiaSdkHelp : MonoBehaviour {
+
+    public static string mSouthEastSid = string.Empty;
+}
