@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The player's data that the server sends: soldiers, copies progress, shop and notices.
+/// </summary>
+public class PlayerDataManager
+{
+    private static PlayerDataManager m_Instance;
+
+    private long m_ServerTime;
+    private float m_ServerTimeAt;
+    private List<PlayerSoldier> m_PlayerSoldiers = new List<PlayerSoldier>();
+    private Dictionary<int, NormalCopiesData> m_NormalCopies = new Dictionary<int, NormalCopiesData>();
+    private List<object> m_FriendApply = new List<object>();
+
+    public ModuleData<BossShowData> bossShowData = new ModuleData<BossShowData>();
+    public ModuleData<RankBase> EndLessOwnRank = new ModuleData<RankBase>();
+    public ModuleData<VeNoticeData> veNoticeData = new ModuleData<VeNoticeData>();
+    public ModuleData<VersionData> VersionData = new ModuleData<VersionData>();
+    public ModuleDataList<CommonItem> CardShopData = new ModuleDataList<CommonItem>();
+    public ModuleDataList<CommonItem> CardReviewShopData = new ModuleDataList<CommonItem>();
+
+    public static PlayerDataManager GetInstance()
+    {
+        if (m_Instance == null)
+        {
+            m_Instance = new PlayerDataManager();
+        }
+        return m_Instance;
+    }
+
+    public PlayerDataManager()
+    {
+        // No version counted yet: nothing is new.
+        VersionData.Value = new VersionData();
+    }
+
+    /// <summary>
+    /// The server's time as last given, in seconds.
+    /// </summary>
+    public void SetServerTime(long serverTime)
+    {
+        m_ServerTime = serverTime;
+        m_ServerTimeAt = Time.time;
+    }
+
+    /// <summary>
+    /// The server's time now: the time given, run on from the game clock.
+    /// </summary>
+    public long GetServerCurrentTime()
+    {
+        return m_ServerTime + (long)(Time.time - m_ServerTimeAt);
+    }
+
+    public List<PlayerSoldier> GetPlayerSoldiers()
+    {
+        return m_PlayerSoldiers;
+    }
+
+    /// <summary>
+    /// The player's record of a copy; null if not played.
+    /// </summary>
+    public NormalCopiesData GetNormalCopiesData(int copiesId)
+    {
+        NormalCopiesData data;
+        m_NormalCopies.TryGetValue(copiesId, out data);
+        return data;
+    }
+
+    /// <summary>
+    /// Friend requests waiting for an answer.
+    /// </summary>
+    public List<object> GetFriendApplyDate()
+    {
+        return m_FriendApply;
+    }
+}

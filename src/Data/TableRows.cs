@@ -1,0 +1,105 @@
+/// <summary>
+/// A lottery draw. isFree is not a column: the lottery screen sets it while a free draw is due.
+/// </summary>
+public class LotteryBaseDB
+{
+    public int Id;
+    public string Name;
+    public int SN;
+    public int Open;
+    public int Type;
+    // Draws a day, -1 for no limit.
+    public int Time;
+    public int Quantity;
+    // Seconds between free draws.
+    public int Countdown;
+    public int CostType;
+    public int Cost;
+    public int DiscCost;
+    public bool isFree;
+}
+
+public class EquipmentDataDB
+{
+    public string Name;
+    public string Icon;
+    public int Star;
+    // Attribute names ("-1" for none) and their values.
+    public string Attributes1;
+    public string Attributes2;
+    public string Attributes3;
+    public double Value1;
+    public double Value2;
+    public double Value3;
+}
+
+/// <summary>
+/// A layout change for a child of a prefab in one language: Type 0 font size, 1 width, 2 local y.
+/// </summary>
+public class LangageStructDB
+{
+    public string Name;
+    public int Type;
+    public int Value;
+}
+
+public class SoldierBase
+{
+    public int Id;
+    public string Name;
+    public int Star;
+    public SoldierModel Model;
+
+    public SoldierModel GetModelData()
+    {
+        return Model;
+    }
+}
+
+/// <summary>
+/// The look of a soldier: skeleton name and grade.
+/// </summary>
+public class SoldierModel
+{
+    public string Skl;
+    public int Grade;
+}
+
+public class PropSkill
+{
+    public string Name;
+}
+
+public class ItemInfoData
+{
+    public string Name;
+    public string Icon;
+    public string AtlasName;
+    public int Star;
+}
+
+/// <summary>
+/// An item a stage can drop.
+/// </summary>
+public class CopiesItem
+{
+    public int Id;
+}
+
+/// <summary>
+/// A copy (level): its chapter, difficulty and kind.
+/// </summary>
+public class CopiesDB
+{
+    public int DupChap;
+    public int DupDiff;
+    public int CopiesType;
+}
+
+/// <summary>
+/// A miscellaneous setting by id.
+/// </summary>
+public class Miscellaneous
+{
+    public int Value;
+}
