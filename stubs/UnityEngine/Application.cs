@@ -69,6 +69,14 @@ namespace UnityEngine
             s_Pending = name;
         }
 
+        internal static void Reset()
+        {
+            s_Levels.Clear();
+            s_Pending = null;
+            loadedLevelName = string.Empty;
+            quitRequested = false;
+        }
+
         internal static void LoadPending()
         {
             string name = s_Pending;

@@ -78,6 +78,20 @@ namespace UnityEngine
             Application.LoadPending();
         }
 
+        // Ends play: every object is destroyed and pending work dropped, so a host can start over.
+        public static void Reset()
+        {
+            foreach (GameObject root in Scene.roots.ToArray())
+            {
+                Scene.DestroyNow(root);
+            }
+            Scene.destroyQueue.Clear();
+            invokes.Clear();
+            routines.Clear();
+            Resources.Clear();
+            Application.Reset();
+        }
+
         static void Broadcast(string method)
         {
             foreach (MonoBehaviour b in Scene.Behaviours())
