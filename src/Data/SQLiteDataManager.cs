@@ -1,11 +1,17 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Microsoft.Data.Sqlite;
+using UnityEngine;
 
 /// <summary>
-/// The tables read by key: miscellaneous values, copies, and the words names may not hold.
+/// The game's tables: an SQLite database built in memory from the shipped config.sql, read by key.
 /// </summary>
 public class SQLiteDataManager
 {
     private static SQLiteDataManager m_Instance;
+    private SqliteConnection m_Connection;
 
     private Dictionary<int, Miscellaneous> m_Miscell = new Dictionary<int, Miscellaneous>();
     private Dictionary<int, CopiesDB> m_Copies = new Dictionary<int, CopiesDB>();
@@ -18,6 +24,45 @@ public class SQLiteDataManager
             m_Instance = new SQLiteDataManager();
         }
         return m_Instance;
+    }
+
+    /// <summary>
+    /// Rows of a query as T, each column set on the public field of its name; values bind to $1, $2...
+    /// </summary>
+    public List<T> Query<T>(string sql, params object[] args) where T : new()
+    {
+        if (m_Connection == null)
+        {
+            m_Connection = new SqliteConnection("Data Source=:memory:");
+            m_Connection.Open();
+            SqliteCommand load = m_Connection.CreateCommand();
+            load.CommandText = File.ReadAllText(Application.dataPath + "/config.sql");
+            load.ExecuteNonQuery();
+        }
+        SqliteCommand command = m_Connection.CreateCommand();
+        command.CommandText = sql;
+        for (int i = 0; i < args.Length; i++)
+        {
+            command.Parameters.AddWithValue("$" + (i + 1), args[i]);
+        }
+        List<T> rows = new List<T>();
+        using (SqliteDataReader reader = command.ExecuteReader())
+        {
+            while (reader.Read())
+            {
+                T row = new T();
+                for (int c = 0; c < reader.FieldCount; c++)
+                {
+                    FieldInfo field = typeof(T).GetField(reader.GetName(c));
+                    if (field != null && !reader.IsDBNull(c))
+                    {
+                        field.SetValue(row, Convert.ChangeType(reader.GetValue(c), field.FieldType));
+                    }
+                }
+                rows.Add(row);
+            }
+        }
+        return rows;
     }
 
     public Miscellaneous GetMiscellData(int id)

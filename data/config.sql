@@ -1,0 +1,1 @@
+-- The game's tables, loaded into an in-memory SQLite database at start.

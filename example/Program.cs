@@ -1,0 +1,30 @@
+// The start: does the engine's part for the game's first scene (the objects it holds and the frame loop).
+using System;
+using System.IO;
+using LuaFramework;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        string updateUrl = args.Length > 0 ? args[0] : "http://127.0.0.1:8052/";
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-example");
+        AppFacade.Instance.MessageCommand += (message, body) => Console.WriteLine(message + ": " + body);
+        new GameObject("ConfigBehaviour").AddComponent<ConfigBehaviour>();
+        new GameObject("GlobalGenerator").AddComponent<GlobalGenerator>();
+        new GameObject("SDKListener").AddComponent<SDKListener>();
+        GameObject camera = new GameObject("Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        Player.Frame(0.033f);
+        ConfigManager.SetConfig("updateWebUrl=" + updateUrl + ";urlServerList=" + updateUrl);
+        for (int i = 0; i < 300 && Application.loadedLevelName != "Login"; i++)
+        {
+            Player.Frame(0.033f);
+            System.Threading.Thread.Sleep(10);
+        }
+        Console.WriteLine("level: " + Application.loadedLevelName);
+        return Application.loadedLevelName == "Login" ? 0 : 1;
+    }
+}

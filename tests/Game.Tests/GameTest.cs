@@ -1,0 +1,63 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Each test starts from an empty engine, new game singletons and an empty save folder.
+    /// </summary>
+    public abstract class GameTest : IDisposable
+    {
+        protected GameTest()
+        {
+            Player.Reset();
+            foreach (Type t in typeof(ConfigManager).Assembly.GetTypes())
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (f.FieldType == t && !f.IsInitOnly && !f.IsLiteral)
+                    {
+                        f.SetValue(null, null);
+                    }
+                }
+            }
+            // SDKHelp registers its purchase listener once, on first use.
+            typeof(SDKHelp).TypeInitializer.Invoke(null, null);
+            Application.persistentDataPath = Directory.CreateTempSubdirectory("game-test").FullName;
+        }
+
+        public virtual void Dispose()
+        {
+            Player.Reset();
+            Directory.Delete(Application.persistentDataPath, true);
+        }
+
+        protected static void Frames(int count, float deltaTime = 0.1f)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                Player.Frame(deltaTime);
+            }
+        }
+
+        /// <summary>
+        /// Runs frames until done holds; downloads and sockets need real time, so this waits up to 10 s.
+        /// </summary>
+        protected static void RunUntil(Func<bool> done, float deltaTime = 0.1f)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(watch.Elapsed.TotalSeconds < 10, "timed out");
+                Player.Frame(deltaTime);
+                System.Threading.Thread.Sleep(2);
+            }
+        }
+    }
+}
