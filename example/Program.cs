@@ -11,12 +11,8 @@ public static class Program
         string updateUrl = args.Length > 0 ? args[0] : "http://127.0.0.1:8052/";
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-example");
         AppFacade.Instance.MessageCommand += (message, body) => Console.WriteLine(message + ": " + body);
-        new GameObject("ConfigBehaviour").AddComponent<ConfigBehaviour>();
-        new GameObject("GlobalGenerator").AddComponent<GlobalGenerator>();
-        new GameObject("SDKListener").AddComponent<SDKListener>();
-        GameObject camera = new GameObject("Camera");
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
+        Application.RegisterLevel("Login", () => Scenes.Login());
+        Scenes.First();
         Player.Frame(0.033f);
         ConfigManager.SetConfig("updateWebUrl=" + updateUrl + ";urlServerList=" + updateUrl);
         for (int i = 0; i < 300 && Application.loadedLevelName != "Login"; i++)
