@@ -38,6 +38,26 @@ namespace Game.Tests
             Directory.Delete(Application.persistentDataPath, true);
         }
 
+        /// <summary>
+        /// The managers on "GameManager", started as GlobalGenerator does, with the update server at a
+        /// closed loopback port so start-up ends at its network warning without touching the scene.
+        /// </summary>
+        protected static void StartUp()
+        {
+            ConfigManager.type = ConfigManager.ClientType.Base;
+            ConfigManager.loadServerList = false;
+            ConfigManager.updateWebUrl = "http://127.0.0.1:9/";
+            GameObject panel = new GameObject("UpdatePanel");
+            panel.SetActive(false);
+            Resources.Add("Prefabs/UpdatePanel", panel);
+            GameObject camera = new GameObject("UICamera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            camera.AddComponent<UICamera>();
+            new GameObject("GlobalGenerator").AddComponent<LuaFramework.GlobalGenerator>();
+            Frames(1);
+        }
+
         protected static void Frames(int count, float deltaTime = 0.1f)
         {
             for (int i = 0; i < count; i++)
