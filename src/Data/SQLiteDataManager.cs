@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Microsoft.Data.Sqlite;
 using UnityEngine;
@@ -13,8 +14,6 @@ public class SQLiteDataManager
     private static SQLiteDataManager m_Instance;
     private SqliteConnection m_Connection;
 
-    private Dictionary<int, Miscellaneous> m_Miscell = new Dictionary<int, Miscellaneous>();
-    private Dictionary<int, CopiesDB> m_Copies = new Dictionary<int, CopiesDB>();
     private List<string> m_ShieldWords = new List<string>();
 
     public static SQLiteDataManager GetInstance()
@@ -67,16 +66,15 @@ public class SQLiteDataManager
 
     public Miscellaneous GetMiscellData(int id)
     {
-        Miscellaneous data;
-        m_Miscell.TryGetValue(id, out data);
-        return data;
+        return Query<Miscellaneous>("SELECT * FROM Miscellaneous WHERE Id = $1", id).FirstOrDefault();
     }
 
+    /// <summary>
+    /// The copy (level) by id; null if there is none.
+    /// </summary>
     public CopiesDB GetCopiesDBData(int id)
     {
-        CopiesDB data;
-        m_Copies.TryGetValue(id, out data);
-        return data;
+        return Query<CopiesDB>("SELECT * FROM CopiesDB WHERE Id = $1", id).FirstOrDefault();
     }
 
     /// <summary>

@@ -87,10 +87,11 @@ public class CopiesItem
 }
 
 /// <summary>
-/// A copy (level): its chapter, difficulty and kind.
+/// A copy (level): its chapter, difficulty and kind (CopiesType 1: a boss level).
 /// </summary>
 public class CopiesDB
 {
+    public int Id;
     public int DupChap;
     public int DupDiff;
     public int CopiesType;

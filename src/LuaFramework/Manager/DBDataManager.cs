@@ -9,7 +9,6 @@ namespace LuaFramework.Manager
     /// </summary>
     public class DBDataManager : View
     {
-        private Dictionary<string, List<LangageStructDB>> m_LanguageStruct = new Dictionary<string, List<LangageStructDB>>();
         private Dictionary<int, EquipmentDataDB> m_Equipment = new Dictionary<int, EquipmentDataDB>();
         private Dictionary<int, SoldierBase> m_SoldierBase = new Dictionary<int, SoldierBase>();
         private Dictionary<int, PropSkill> m_PropSkill = new Dictionary<int, PropSkill>();
@@ -39,11 +38,11 @@ namespace LuaFramework.Manager
         }
 
         /// <summary>
-        /// Layout changes for the prefab's children in the current language; null if none.
+        /// Layout changes for the prefab's children in the current language.
         /// </summary>
         public List<LangageStructDB> GetLanguageStructList(string prefab)
         {
-            return Find(m_LanguageStruct, prefab);
+            return SQLiteDataManager.GetInstance().Query<LangageStructDB>("SELECT * FROM LangageStructDB WHERE Prefab = $1 AND Language = $2", prefab, ConfigManager.language.ToString());
         }
 
         public EquipmentDataDB GetEquipmentData(int equipId)
