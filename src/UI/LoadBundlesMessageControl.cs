@@ -7,7 +7,13 @@ using UnityEngine;
 public class LoadBundlesMessageControl : MonoBehaviour
 {
     public UILabel contentLabel;
+    public GameObject confirmButton;
     private Action m_OnConfirm;
+
+    void Start()
+    {
+        UIEventListener.Get(confirmButton).onClick = go => OnConfirmButtonClick();
+    }
 
     public void SetData(string content, Action onConfirm)
     {

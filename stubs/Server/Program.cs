@@ -15,6 +15,12 @@ namespace Server
             {
                 switch (args[i])
                 {
+                    case "update":
+                        new UpdateServer(int.Parse(args[i + 1]), args[i + 2]);
+                        Console.WriteLine("update server: http://127.0.0.1:" + args[i + 1] + "/ serving " + args[i + 2]);
+                        i += 2;
+                        started++;
+                        break;
                     default:
                         Console.WriteLine("usage: Server [update <port> <folder>] [gate <port> <connectorPort>] [connector <port>]");
                         return 1;
