@@ -299,13 +299,16 @@ public class TweenScale : MonoBehaviour
     }
 }
 
-// Text by key from a CSV ("KEY,Chinese,English,..." then a row per key); the language picks the column.
+// Text by key from a CSV ("KEY,Chinese,English,..." then a row per key); the language picks the column, and
+// a name that is no column takes the first language. Without a loader the toolkit reads its resource
+// "Localization", which is the shipped Localization.txt.
 public static class Localization
 {
     public delegate byte[] LoadFunction(string path);
 
     public static LoadFunction loadFunction;
     static LoadFunction s_Loaded;
+    static bool s_Ready;
     static List<string> s_Header;
     static Dictionary<string, List<string>> s_Rows;
 
@@ -313,15 +316,17 @@ public static class Localization
 
     public static string Get(string key)
     {
-        if (loadFunction != s_Loaded)
+        if (!s_Ready || loadFunction != s_Loaded)
         {
+            s_Ready = true;
             s_Loaded = loadFunction;
-            Load(loadFunction == null ? null : loadFunction("Localization"));
+            string file = System.IO.Path.Combine(Application.dataPath, "Localization.txt");
+            Load(loadFunction != null ? loadFunction("Localization") : System.IO.File.Exists(file) ? System.IO.File.ReadAllBytes(file) : null);
         }
         if (s_Rows != null && s_Rows.TryGetValue(key, out List<string> row))
         {
-            int column = s_Header.IndexOf(language);
-            if (column > 0 && column < row.Count)
+            int column = Math.Max(1, s_Header.IndexOf(language));
+            if (column < row.Count)
             {
                 return row[column];
             }

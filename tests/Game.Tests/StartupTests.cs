@@ -92,7 +92,7 @@ namespace Game.Tests
         public void UpdateServerDownWarnsOfTheNetwork()
         {
             StartUp();
-            RunUntil(() => m_Messages.Contains("UpdateMessage:netwarn"));
+            RunUntil(() => m_Messages.Contains("UpdateMessage:" + Localization.Get("netwarn")));
         }
 
         [Fact]
@@ -102,7 +102,7 @@ namespace Game.Tests
             Write(m_Served + "x.bundle", "X");
             StartUp();
             ConfigManager.updateWebUrl = m_Url;
-            RunUntil(() => m_Messages.Contains("UpdateMessage:loadwarn"));
+            RunUntil(() => m_Messages.Contains("UpdateMessage:" + Localization.Format("loadwarn", "../x.bundle")));
             Assert.False(File.Exists(ResourcesManager.persistentDataPath + "x.bundle"));
         }
 
