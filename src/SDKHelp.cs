@@ -131,6 +131,12 @@ public class SDKHelp {
         string productId = string.Empty;
 
         Debug.Log("##PaySMS " + goodName);
+        lastPayPrice = price;
+        lastPayCount = count;
+        lastPayOrderId = cpOrderID;
+        lastPayGoodsID = goodsID;
+        lastPayGoodsType = goodsType;
+        lastPayGoodsDesc = goodsDesc;
 #if UNITY_ANDROID
         if (CheckSMSPay())
         {

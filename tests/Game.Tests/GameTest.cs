@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -14,8 +16,30 @@ namespace Game.Tests
     /// </summary>
     public abstract class GameTest : IDisposable
     {
+        static readonly Dictionary<FieldInfo, object> s_SdkFields = SdkFields();
+
+        static Dictionary<FieldInfo, object> SdkFields()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(SDKHelp).TypeHandle);
+            Dictionary<FieldInfo, object> fields = new Dictionary<FieldInfo, object>();
+            foreach (FieldInfo f in typeof(SDKHelp).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (!f.IsInitOnly && !f.IsLiteral)
+                {
+                    fields[f] = f.GetValue(null);
+                }
+            }
+            return fields;
+        }
+
         protected GameTest()
         {
+            // SDKHelp's fields get their first values back (the first use runs its static constructor before
+            // the singletons are dropped).
+            foreach (KeyValuePair<FieldInfo, object> f in s_SdkFields)
+            {
+                f.Key.SetValue(null, f.Value);
+            }
             Player.Reset();
             foreach (Type t in typeof(ConfigManager).Assembly.GetTypes())
             {
@@ -27,8 +51,13 @@ namespace Game.Tests
                     }
                 }
             }
-            // SDKHelp registers its purchase listener once, on first use.
-            typeof(SDKHelp).TypeInitializer.Invoke(null, null);
+            // SDKHelp's static constructor runs once per process: its purchase listener is registered again.
+            EventDispatcher.GetInstance().RegisterFixedEventListener(EventDefine.SDK_BUY_SUCCESS,
+                (Action<EventCustom>)Delegate.CreateDelegate(typeof(Action<EventCustom>), typeof(SDKHelp), "SDKBuySuccessHandler"));
+            AndroidJavaObject.calls.Clear();
+            AndroidJavaObject.initCode = AndroidJavaObject.loginCode = "0";
+            AndroidJavaObject.payCode = "1";
+            AndroidJavaObject.operators = -1;
             Application.persistentDataPath = Directory.CreateTempSubdirectory("game-test").FullName;
         }
 

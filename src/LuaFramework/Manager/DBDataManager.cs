@@ -15,7 +15,6 @@ namespace LuaFramework.Manager
         private Dictionary<int, PropSkill> m_PropSkill = new Dictionary<int, PropSkill>();
         private Dictionary<int, ItemInfoData> m_ItemInfo = new Dictionary<int, ItemInfoData>();
         private Dictionary<int, LotteryBaseDB> m_LotteryBase = new Dictionary<int, LotteryBaseDB>();
-        private Dictionary<string, string> m_SDKShopCode = new Dictionary<string, string>();
         private Dictionary<int, List<CopiesItem>> m_CopiesItem = new Dictionary<int, List<CopiesItem>>();
 
         /// <summary>
@@ -76,7 +75,9 @@ namespace LuaFramework.Manager
         /// </summary>
         public string GetSDKShopCode(string operators, int goodsType, string goodsId)
         {
-            return Find(m_SDKShopCode, operators + "," + goodsType + "," + goodsId);
+            List<SDKShopCodeDB> rows = SQLiteDataManager.GetInstance().Query<SDKShopCodeDB>(
+                "SELECT * FROM SDKShopCode WHERE Operators = $1 AND GoodsType = $2 AND GoodsId = $3", operators, goodsType, goodsId);
+            return rows.Count > 0 ? rows[0].Code : null;
         }
 
         /// <summary>
