@@ -15,3 +15,9 @@ INSERT INTO CopiesDB VALUES
 CREATE TABLE LangageStructDB (Prefab TEXT, Language TEXT, Name TEXT, Type INTEGER, Value INTEGER);
 INSERT INTO LangageStructDB VALUES ('BuyLotteryTipView', 'English', 'Title', 0, 20), ('BuyLotteryTipView', 'English', 'Content', 0, 18),
 ('BuyLotteryTipView', 'English', 'Icon', 1, 120), ('BuyLotteryTipView', 'English', 'Price', 2, -40);
+-- Platform SDK: the operators' product codes for SMS payment (operator, goods type, goods id)
+CREATE TABLE SDKShopCode (Operators TEXT, GoodsType INTEGER, GoodsId TEXT, Code TEXT);
+INSERT INTO SDKShopCode VALUES
+    ('migu', 1, '1', '30000001'), ('migu', 1, '2', '30000002'),
+    ('unipay', 1, '1', '001'), ('unipay', 1, '2', '002'),
+    ('dianxin', 1, '1', 'TOOL1'), ('dianxin', 1, '2', 'TOOL2');
