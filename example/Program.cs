@@ -21,6 +21,26 @@ public static class Program
             System.Threading.Thread.Sleep(10);
         }
         Console.WriteLine("level: " + Application.loadedLevelName);
-        return Application.loadedLevelName == "Login" ? 0 : 1;
+        if (Application.loadedLevelName != "Login")
+        {
+            return 1;
+        }
+
+        // Login: the player presses the SDK login button once it shows; the game goes through the gate and
+        // the connector to the Loading scene, or shows why not.
+        UIButton sdkLogin = LoginController.Instance.btnSDKLogin;
+        for (int i = 0; i < 300 && !sdkLogin.gameObject.activeInHierarchy; i++)
+        {
+            Player.Frame(0.033f);
+        }
+        sdkLogin.gameObject.SendMessage("OnClick");
+        for (int i = 0; i < 900 && Application.loadedLevelName != "Loading" && GameObject.Find("UIMessageBox") == null; i++)
+        {
+            Player.Frame(0.033f);
+            System.Threading.Thread.Sleep(10);
+        }
+        GameObject box = GameObject.Find("UIMessageBox");
+        Console.WriteLine(box != null ? "shown: " + box.GetComponent<UIMessageBox>().contentLabel.text : "level: " + Application.loadedLevelName);
+        return Application.loadedLevelName == "Loading" ? 0 : 1;
     }
 }

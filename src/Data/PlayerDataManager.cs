@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Reflection;
+using System.Text.Json;
 using UnityEngine;
 
 /// <summary>
@@ -51,6 +53,50 @@ public class PlayerDataManager
     public long GetServerCurrentTime()
     {
         return m_ServerTime + (long)(Time.time - m_ServerTimeAt);
+    }
+
+    /// <summary>
+    /// Takes the player's data a connector message carries, before the message is handed out: serverTime,
+    /// player (the PlayerInfo fields it names) and soldiers (the whole list).
+    /// </summary>
+    public void Apply(JsonElement body)
+    {
+        JsonElement value;
+        if (body.ValueKind != JsonValueKind.Object)
+        {
+            return;
+        }
+        if (body.TryGetProperty("serverTime", out value))
+        {
+            SetServerTime(value.GetInt64());
+        }
+        if (body.TryGetProperty("player", out value))
+        {
+            Fill(ManagerHelper.GetGameDataManager().GetPlayerInfo(), value);
+        }
+        if (body.TryGetProperty("soldiers", out value))
+        {
+            m_PlayerSoldiers.Clear();
+            foreach (JsonElement soldier in value.EnumerateArray())
+            {
+                m_PlayerSoldiers.Add(PlayerSoldier.Create(soldier.GetProperty("id").GetInt32(), soldier.GetProperty("keyId").GetInt32()));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Sets each public field of target that values names.
+    /// </summary>
+    private static void Fill(object target, JsonElement values)
+    {
+        foreach (JsonProperty property in values.EnumerateObject())
+        {
+            FieldInfo field = target.GetType().GetField(property.Name);
+            if (field != null)
+            {
+                field.SetValue(target, property.Value.Deserialize(field.FieldType));
+            }
+        }
     }
 
     public List<PlayerSoldier> GetPlayerSoldiers()

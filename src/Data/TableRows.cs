@@ -103,3 +103,11 @@ public class Miscellaneous
 {
     public int Value;
 }
+
+/// <summary>
+/// The text of a server error code in one language.
+/// </summary>
+public class ErrorCodeDB
+{
+    public string Text;
+}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -15,9 +16,15 @@ public class UIMessageBox : MonoBehaviour
         Show(content, null);
     }
 
+    /// <summary>
+    /// The text of a server's error code from the ErrorCode table, in the current language if it has one;
+    /// the bare code if the table has none.
+    /// </summary>
     public static void ShowErrorCodeBox(int errorCode)
     {
-        Show("@ErrorCode_" + errorCode, null);
+        List<ErrorCodeDB> rows = SQLiteDataManager.GetInstance().Query<ErrorCodeDB>(
+            "SELECT Text FROM ErrorCode WHERE Id = $1 ORDER BY Language = $2 DESC LIMIT 1", errorCode, Localization.language ?? string.Empty);
+        Show(rows.Count > 0 ? rows[0].Text : errorCode.ToString(), null);
     }
 
     public static void ShowMessageWithOneButton(string content, MessageBoxCallback callback)

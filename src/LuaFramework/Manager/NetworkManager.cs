@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Text.Json;
 using SimpleJson;
 
 namespace LuaFramework.Manager
@@ -34,6 +36,7 @@ namespace LuaFramework.Manager
         public void SendConnect(string host, int port)
         {
             IsLoginGateServer = true;
+            m_SocketClient.Connect(host, port);
         }
 
         /// <summary>
@@ -42,10 +45,12 @@ namespace LuaFramework.Manager
         public void ConnectGameServer(string guid, string host, int port)
         {
             IsLoginGateServer = false;
+            m_SocketClient.Connect(host, port);
         }
 
         public void SocketClose()
         {
+            m_SocketClient.Close();
         }
 
         /// <summary>
@@ -53,6 +58,7 @@ namespace LuaFramework.Manager
         /// </summary>
         public void SendMessage(string route, string jsonData)
         {
+            m_SocketClient.Send(route, jsonData, true);
         }
 
         /// <summary>
@@ -60,6 +66,29 @@ namespace LuaFramework.Manager
         /// </summary>
         public void SendNotify(string route, JsonObject msg)
         {
+            m_SocketClient.Send(route, msg.ToString(), false);
+        }
+
+        /// <summary>
+        /// Hands out what the socket received: state codes as NETWORK_STATE_CHANGE, messages as net events
+        /// by route once their player data is applied.
+        /// </summary>
+        void Update()
+        {
+            object item;
+            while ((item = m_SocketClient.Receive()) != null)
+            {
+                if (item is int)
+                {
+                    EventCustom ev = new EventCustom(CGNetConst.NETWORK_STATE_CHANGE);
+                    ev.SetInt("StateCode", (int)item);
+                    EventDispatcher.GetInstance().DispatchEvent(ev);
+                    continue;
+                }
+                KeyValuePair<string, JsonElement> message = (KeyValuePair<string, JsonElement>)item;
+                PlayerDataManager.GetInstance().Apply(message.Value);
+                EventDispatcher.GetInstance().DispatchNetEvent(new EventCustom(message.Key, message.Value));
+            }
         }
     }
 }
