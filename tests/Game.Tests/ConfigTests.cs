@@ -25,7 +25,6 @@ namespace Game.Tests
         public void UnknownKeyAndBadLanguageChangeNothingElseAndFacebookFollowsTheGuide()
         {
             ConfigManager.language = ConfigManager.LanguageType.Thai;
-            ConfigManager.serverId = 0;
             ConfigManager.SetConfig("nosuchkey=5\nlanguage=english;serverId=3;type=Vietnam");
             Assert.Equal(ConfigManager.LanguageType.Thai, ConfigManager.language);
             Assert.Equal(3, ConfigManager.serverId);

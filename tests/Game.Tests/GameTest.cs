@@ -16,17 +16,21 @@ namespace Game.Tests
     /// </summary>
     public abstract class GameTest : IDisposable
     {
-        static readonly Dictionary<FieldInfo, object> s_SdkFields = SdkFields();
+        static readonly Dictionary<FieldInfo, object> s_Settings = Settings();
 
-        static Dictionary<FieldInfo, object> SdkFields()
+        // The first values of the settings and of SDKHelp (whose static constructor runs once per process).
+        static Dictionary<FieldInfo, object> Settings()
         {
             RuntimeHelpers.RunClassConstructor(typeof(SDKHelp).TypeHandle);
             Dictionary<FieldInfo, object> fields = new Dictionary<FieldInfo, object>();
-            foreach (FieldInfo f in typeof(SDKHelp).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            foreach (Type t in new[] { typeof(SDKHelp), typeof(ConfigManager) })
             {
-                if (!f.IsInitOnly && !f.IsLiteral)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 {
-                    fields[f] = f.GetValue(null);
+                    if (!f.IsInitOnly && !f.IsLiteral)
+                    {
+                        fields[f] = f.GetValue(null);
+                    }
                 }
             }
             return fields;
@@ -34,9 +38,7 @@ namespace Game.Tests
 
         protected GameTest()
         {
-            // SDKHelp's fields get their first values back (the first use runs its static constructor before
-            // the singletons are dropped).
-            foreach (KeyValuePair<FieldInfo, object> f in s_SdkFields)
+            foreach (KeyValuePair<FieldInfo, object> f in s_Settings)
             {
                 f.Key.SetValue(null, f.Value);
             }

@@ -20,7 +20,6 @@ namespace Game.Tests
         {
             ConfigManager.type = ConfigManager.ClientType.Base;
             ConfigManager.loadServerList = ConfigManager.smsPay_migu = false;
-            ConfigManager.serverId = 0;
             Localization.loadFunction = DBDataManager.LoadLanguageData;
             Localization.language = "English";
         }

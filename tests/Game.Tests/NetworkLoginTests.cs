@@ -47,7 +47,6 @@ namespace Game.Tests
             Server.Program.WriteServerList(Application.persistentDataPath, gatePort);
             StartUp();
             ConfigManager.loadServerList = true;
-            ConfigManager.serverId = 0;
             Localization.loadFunction = DBDataManager.LoadLanguageData;
             Localization.language = "English";
             Application.RegisterLevel(GameScene.Login, () => m_Login = Scenes.Login());
