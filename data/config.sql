@@ -27,3 +27,9 @@ INSERT INTO ErrorCode VALUES
 (201, 'Chinese', '账号为空，请重新登录'), (201, 'English', 'No account: please log in again'),
 (202, 'Chinese', '登录已失效，请重新登录'), (202, 'English', 'The login has expired: please log in again'),
 (203, 'Chinese', '客户端版本过旧，请更新'), (203, 'English', 'This version is too old: please update');
+-- script requests: texts of the error codes the connector's script routes answer
+INSERT INTO ErrorCode VALUES
+(301, 'Chinese', '钻石不足'), (301, 'English', 'Not enough diamonds'),
+(302, 'Chinese', '金币不足'), (302, 'English', 'Not enough gold'),
+(303, 'Chinese', '现在不能这样做'), (303, 'English', 'This cannot be done now'),
+(304, 'Chinese', '没有找到'), (304, 'English', 'Not found');

@@ -13,10 +13,13 @@ public class RankBase
 }
 
 /// <summary>
-/// The player's record of a normal copy.
+/// The player's record of a copy: best stars won (0 none) and fights begun.
 /// </summary>
 public class NormalCopiesData
 {
+    public int Id;
+    public int Star;
+    public int Count;
 }
 
 /// <summary>

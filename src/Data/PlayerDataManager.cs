@@ -22,6 +22,11 @@ public class PlayerDataManager
     public ModuleData<VersionData> VersionData = new ModuleData<VersionData>();
     public ModuleDataList<CommonItem> CardShopData = new ModuleDataList<CommonItem>();
     public ModuleDataList<CommonItem> CardReviewShopData = new ModuleDataList<CommonItem>();
+    // Script requests: VIP, month card and fund from the activity answers.
+    public ModuleData<VIPInfo> VIPInfo = new ModuleData<VIPInfo>();
+    public ModuleData<MCardData> MCardData = new ModuleData<MCardData>();
+    public ModuleData<FundData> FundData = new ModuleData<FundData>();
+    private static readonly JsonSerializerOptions s_Fields = new JsonSerializerOptions { IncludeFields = true };
 
     public static PlayerDataManager GetInstance()
     {
@@ -81,6 +86,27 @@ public class PlayerDataManager
             {
                 m_PlayerSoldiers.Add(PlayerSoldier.Create(soldier.GetProperty("id").GetInt32(), soldier.GetProperty("keyId").GetInt32()));
             }
+        }
+        // Script requests: activity data, data versions and the copies' records (fights and settlements).
+        Read(body, "VIPInfo", VIPInfo);
+        Read(body, "MCard", MCardData);
+        Read(body, "Fund", FundData);
+        Read(body, "VersionData", VersionData);
+        if (body.TryGetProperty("Copies", out value))
+        {
+            foreach (NormalCopiesData copies in value.Deserialize<List<NormalCopiesData>>(s_Fields))
+            {
+                m_NormalCopies[copies.Id] = copies;
+            }
+        }
+    }
+
+    private static void Read<T>(JsonElement body, string key, ModuleData<T> data)
+    {
+        JsonElement value;
+        if (body.TryGetProperty(key, out value))
+        {
+            data.Value = value.Deserialize<T>(s_Fields);
         }
     }
 

@@ -30,6 +30,14 @@ public class EventCustom
         return m_EventName;
     }
 
+    /// <summary>
+    /// The body of a network answer as JSON text.
+    /// </summary>
+    public string GetData()
+    {
+        return m_Body.GetRawText();
+    }
+
     public void SetInt(string key, int value)
     {
         m_Values[key] = value;

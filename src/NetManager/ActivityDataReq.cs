@@ -7,65 +7,72 @@ namespace NetManager
     {
         public static void SendRequestBuyMCard()
         {
-            NetRequest.Send("connector.activityHandler.buyMCard");
+            NetRequest.Request("connector.activityHandler.buyMCard", OnResponseBuyMCard);
         }
 
         public static void OnResponseBuyMCard(NetEventBase ev)
         {
+            NetRequest.Apply(ev);
         }
 
         public static void SendRequestGetMCardData()
         {
-            NetRequest.Send("connector.activityHandler.getMCardData");
+            NetRequest.Request("connector.activityHandler.getMCardData", OnResponseGetMCardData);
         }
 
         public static void OnResponseGetMCardData(NetEventBase ev)
         {
+            NetRequest.Apply(ev);
         }
 
         public static void SendRequestBuyVIP()
         {
-            NetRequest.Send("connector.activityHandler.buyVIP");
+            NetRequest.Request("connector.activityHandler.buyVIP", OnResponseBuyVIP);
         }
 
         public static void OnResponseBuyVIP(NetEventBase ev)
         {
+            NetRequest.Apply(ev);
         }
 
         public static void SendRequestGetFundData()
         {
-            NetRequest.Send("connector.activityHandler.getFundData");
+            NetRequest.Request("connector.activityHandler.getFundData", OnResponseGetFundData);
         }
 
         public static void OnResponseGetFundData(NetEventBase ev)
         {
+            NetRequest.Apply(ev);
         }
 
         public static void SendRequestBuyFund()
         {
-            NetRequest.Send("connector.activityHandler.buyFund");
+            NetRequest.Request("connector.activityHandler.buyFund", OnResponseBuyFund);
         }
 
         public static void OnResponseBuyFund(NetEventBase ev)
         {
+            NetRequest.Apply(ev);
         }
 
         public static void SendRequestGetFundLvReward(int fundId, int level)
         {
-            NetRequest.Send("connector.activityHandler.getFundLvReward", "fundId", fundId, "level", level);
+            NetRequest.Request("connector.activityHandler.getFundLvReward", OnResponseGetFundLvReward, "fundId", fundId, "level", level);
         }
 
         public static void OnResponseGetFundLvReward(NetEventBase ev)
         {
+            NetRequest.Apply(ev);
         }
 
         public static void SendRequestGetActivityData()
         {
-            NetRequest.Send("connector.activityHandler.getActivityData");
+            NetRequest.Request("connector.activityHandler.getActivityData", OnResponseGetActivityData);
         }
 
         public static void OnResponseGetActivityData(NetEventBase ev)
         {
+            NetRequest.Apply(ev);
         }
     }
 }

@@ -9,24 +9,27 @@ namespace NetManager
     {
         public static void SendRequestGoldCopiesData(int id)
         {
-            NetRequest.Send("connector.battleHandler.goldCopiesData", "id", id);
+            NetRequest.Request("connector.battleHandler.goldCopiesData", OnResponeGoldCopiesData, "id", id);
         }
 
         public static void OnResponeGoldCopiesData(NetEventBase ev)
         {
+            NetRequest.Apply(ev);
         }
 
         public static void SendRequestNormalFight(int levelId, List<int> soldiers, int extra)
         {
-            NetRequest.Send("connector.battleHandler.normalFight", "levelId", levelId, "soldiers", soldiers, "extra", extra);
+            NetRequest.Request("connector.battleHandler.normalFight", OnResponseNormalFight, "levelId", levelId, "soldiers", soldiers, "extra", extra);
         }
 
         public static void OnResponseNormalFight(NetEventBase ev)
         {
+            NetRequest.Apply(ev);
         }
 
         public static void OnResponeTribeBossFight(NetEventBase ev)
         {
+            NetRequest.Apply(ev);
         }
     }
 }

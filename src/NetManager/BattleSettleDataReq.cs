@@ -7,13 +7,17 @@ namespace NetManager
     /// </summary>
     public class BattleSettleDataReq
     {
-        public static void SendRequestBattleSettle(int a0, int a1, int a2, int a3, List<int> a4, List<int> a5, int a6, int a7, int a8, int a9, int a10, int a11)
+        /// <summary>
+        /// The end of the fight begun: the copy and the stars won (0 for a loss), then the fight's figures.
+        /// </summary>
+        public static void SendRequestBattleSettle(int copiesId, int star, int a2, int a3, List<int> a4, List<int> a5, int a6, int a7, int a8, int a9, int a10, int a11)
         {
-            NetRequest.Send("connector.battleSettleHandler.battleSettle", "args", new object[] { a0, a1, a2, a3, a4, a5, a6, a7, a8, a9, a10, a11 });
+            NetRequest.Request("connector.battleSettleHandler.battleSettle", OnResponseBattleSettle, "args", new object[] { copiesId, star, a2, a3, a4, a5, a6, a7, a8, a9, a10, a11 });
         }
 
         public static void OnResponseBattleSettle(NetEventBase ev)
         {
+            NetRequest.Apply(ev);
         }
     }
 }

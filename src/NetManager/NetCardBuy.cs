@@ -7,11 +7,11 @@ public class NetCardBuy
 {
     public int CanBuyNum;
     public int State;
-    public List<CommonItem> Goods;
+    public List<CommonItem> Goods = new List<CommonItem>();
     public int Id;
     public int Gold;
     public int Diamond;
-    public VIPInfo VIPInfo;
+    public VIPInfo VIPInfo = new VIPInfo();
 }
 
 /// <summary>
@@ -19,6 +19,7 @@ public class NetCardBuy
 /// </summary>
 public class VIPInfo
 {
+    public int Level;
 }
 
 /// <summary>

@@ -1,3 +1,5 @@
+using System;
+using System.Text.Json;
 using SimpleJson;
 
 namespace NetManager
@@ -15,6 +17,33 @@ namespace NetManager
                 body[(string)pairs[i]] = pairs[i + 1];
             }
             ManagerHelper.GetNetManager().SendMessage(route, body.ToString());
+        }
+
+        /// <summary>
+        /// Sends a request whose answer goes to handler: the route's net listener from now on, it gets the
+        /// answer as a NetEventBase with the route and the JSON body.
+        /// </summary>
+        public static void Request(string route, Action<NetEventBase> handler, params object[] pairs)
+        {
+            EventDispatcher.GetInstance().RegisterNetEventListener(route, ev => handler(new NetEventBase(route, ev, ev.GetData())));
+            Send(route, pairs);
+        }
+
+        /// <summary>
+        /// What a response handler does: a refusal shows its error code; an answer lands in the player's
+        /// data (for one from the wire, NetworkManager has done that already; Apply only sets values, so
+        /// the second pass changes nothing).
+        /// </summary>
+        public static void Apply(NetEventBase ev)
+        {
+            JsonElement body = JsonDocument.Parse(ev.eventData).RootElement;
+            JsonElement code;
+            if (body.TryGetProperty("ErrCode", out code) && code.GetInt32() != -1)
+            {
+                UIMessageBox.ShowErrorCodeBox(code.GetInt32());
+                return;
+            }
+            PlayerDataManager.GetInstance().Apply(body);
         }
     }
 }
