@@ -27,3 +27,31 @@ INSERT INTO ErrorCode VALUES
 (201, 'Chinese', '账号为空，请重新登录'), (201, 'English', 'No account: please log in again'),
 (202, 'Chinese', '登录已失效，请重新登录'), (202, 'English', 'The login has expired: please log in again'),
 (203, 'Chinese', '客户端版本过旧，请更新'), (203, 'English', 'This version is too old: please update');
+-- lottery and seven-day login reward
+-- Draws: Type 0 soldiers, 1 equipment; Time draws a day (-1 no limit); Countdown seconds between free draws; CostType 2 diamonds, 3 gold.
+CREATE TABLE LotteryBaseDB (Id INTEGER PRIMARY KEY, Name TEXT, SN INTEGER, Open INTEGER, Type INTEGER, Time INTEGER, Quantity INTEGER,
+    Countdown INTEGER, CostType INTEGER, Cost INTEGER, DiscCost INTEGER);
+INSERT INTO LotteryBaseDB VALUES
+(1, 'Friend Summon', 1, 1, 0, 5, 1, 0, 3, 10, 0), (2, 'Gold Summon', 3, 1, 0, 5, 1, 600, 3, 100, 0),
+(3, 'Gold Summon x10', 4, 1, 0, -1, 10, 0, 3, 900, 0), (4, 'Diamond Summon', 1, 1, 0, -1, 1, 86400, 2, 50, 0),
+(5, 'Diamond Summon x10', 2, 1, 0, -1, 10, 0, 2, 500, 450), (6, 'Legend Summon', 5, 0, 0, -1, 1, 0, 2, 1000, 0),
+(7, 'Friend Forge', 1, 1, 1, 5, 1, 0, 3, 10, 0), (8, 'Gold Forge', 2, 1, 1, 5, 1, 600, 3, 100, 0),
+(10, 'Diamond Forge', 1, 1, 1, -1, 1, 86400, 2, 50, 0);
+CREATE TABLE EquipmentDataDB (Id INTEGER PRIMARY KEY, Name TEXT, Icon TEXT, Star INTEGER, Attributes1 TEXT, Attributes2 TEXT,
+    Attributes3 TEXT, Value1 REAL, Value2 REAL, Value3 REAL);
+INSERT INTO EquipmentDataDB VALUES (1, 'Iron Sword', '1', 3, 'Atk', 'Crit', 'CritHurt', 120, 0.125, 0.5), (2, 'Oak Shield', '2', 2, 'HP', '-1', 'Dodge', 300, 0, 0.05);
+CREATE TABLE SoldierModel (Id INTEGER PRIMARY KEY, Skl TEXT, Grade INTEGER);
+INSERT INTO SoldierModel VALUES (1, 'swordsman', 1), (2, 'archer', 1), (3, 'mage', 2);
+CREATE TABLE SoldierBase (Id INTEGER PRIMARY KEY, Name TEXT, Star INTEGER, ModelId INTEGER);
+INSERT INTO SoldierBase VALUES (101, 'Swordsman', 3, 1), (102, 'Archer', 2, 2), (103, 'Mage', 4, 3);
+CREATE TABLE PropSkill (Id INTEGER PRIMARY KEY, Name TEXT);
+INSERT INTO PropSkill VALUES (1, 'Fireball');
+CREATE TABLE ItemInfoData (Id INTEGER PRIMARY KEY, Name TEXT, Icon TEXT, AtlasName TEXT, Star INTEGER);
+INSERT INTO ItemInfoData VALUES (1, 'Stamina Potion', 'Item_1', 'Item', 2), (2, 'Sweep Chest', 'Chest_1', 'Item', 1);
+INSERT INTO ErrorCode VALUES
+(301, 'Chinese', '该抽奖未开放'), (301, 'English', 'This draw is not open'),
+(302, 'Chinese', '货币不足'), (302, 'English', 'Not enough currency for this draw'),
+(303, 'Chinese', '今日次数已用完'), (303, 'English', 'No draws left today'),
+(304, 'Chinese', '阵灵数量已达上限'), (304, 'English', 'Too many soldiers: 250 at most'),
+(311, 'Chinese', '尚未达到领取天数'), (311, 'English', 'This day''s reward is not reached yet'),
+(312, 'Chinese', '奖励已领取'), (312, 'English', 'This reward has already been claimed');

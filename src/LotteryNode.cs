@@ -242,6 +242,7 @@ public class LotteryNode : MonoBehaviour
             if (remainTimes > 0 && (m_LotteryId == 2|| m_LotteryId == 8) || (remainTimes < 0 && (m_LotteryId == 4 || m_LotteryId == 10)))
             {
                 m_CostNumber.text = Localization.Get("LotteryPanel_LotteryMode/DescLabel3");
+                m_BaseData.isFree = true;
                 countDownLabel.gameObject.SetActive(false);
 
                 if (m_BaseData.Time == -1)

@@ -82,6 +82,19 @@ public class PlayerDataManager
                 m_PlayerSoldiers.Add(PlayerSoldier.Create(soldier.GetProperty("id").GetInt32(), soldier.GetProperty("keyId").GetInt32()));
             }
         }
+        // Lottery counters (LotteryTimeData fields), the seven-day login days, and what is new (VersionData fields).
+        if (body.TryGetProperty("lottery", out value))
+        {
+            Fill(ManagerHelper.GetGameDataManager().GetLotteryTimeData(), value);
+        }
+        if (body.TryGetProperty("login7Day", out value))
+        {
+            ManagerHelper.GetGameDataManager().SetLogin7Day(value.GetInt32());
+        }
+        if (body.TryGetProperty("version", out value))
+        {
+            Fill(VersionData.Value, value);
+        }
     }
 
     /// <summary>

@@ -1,3 +1,5 @@
+using System.Linq;
+
 /// <summary>
 /// A lottery draw. isFree is not a column: the lottery screen sets it while a free draw is due.
 /// </summary>
@@ -48,11 +50,11 @@ public class SoldierBase
     public int Id;
     public string Name;
     public int Star;
-    public SoldierModel Model;
+    public int ModelId;
 
     public SoldierModel GetModelData()
     {
-        return Model;
+        return SQLiteDataManager.GetInstance().Query<SoldierModel>("SELECT * FROM SoldierModel WHERE Id = $1", ModelId).FirstOrDefault();
     }
 }
 

@@ -8,7 +8,7 @@ using System.Text.Json.Serialization;
 namespace Server
 {
     // A player's state; the field names are those of the client's PlayerInfo.
-    public class PlayerState
+    public partial class PlayerState
     {
         public int Id;
         public string GUID;
@@ -23,7 +23,7 @@ namespace Server
         public List<Dictionary<string, int>> Soldiers = new List<Dictionary<string, int>>();
     }
 
-    public class Connector : LineServer
+    public partial class Connector : LineServer
     {
         // Table ids of the soldiers a new player starts with.
         static readonly int[] s_StartSoldiers = { 101, 102 };
@@ -32,6 +32,7 @@ namespace Server
         public Connector(int port) : base(port)
         {
             routes["connector.entryHandler.entry"] = Entry;
+            AddLotteryRoutes();
         }
 
         static long Now()

@@ -22,7 +22,7 @@ namespace Game.Tests
             base.Dispose();
         }
 
-        static int FreePort()
+        internal static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

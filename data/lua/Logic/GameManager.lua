@@ -3,6 +3,8 @@ GameManager = {}
 
 -- The controllers the C# side calls.
 require "Controller/StoryAnimationCtrl"
+require "Controller/CtrlManager"
+require "Logic/UIHelper"
 
 -- The shared panels to load from View/Shared/<name>Panel.lua, as multiple values; none ship.
 function GameManager.LuaScriptPanel()

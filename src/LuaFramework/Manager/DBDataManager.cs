@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 namespace LuaFramework.Manager
@@ -9,11 +10,6 @@ namespace LuaFramework.Manager
     /// </summary>
     public class DBDataManager : View
     {
-        private Dictionary<int, EquipmentDataDB> m_Equipment = new Dictionary<int, EquipmentDataDB>();
-        private Dictionary<int, SoldierBase> m_SoldierBase = new Dictionary<int, SoldierBase>();
-        private Dictionary<int, PropSkill> m_PropSkill = new Dictionary<int, PropSkill>();
-        private Dictionary<int, ItemInfoData> m_ItemInfo = new Dictionary<int, ItemInfoData>();
-        private Dictionary<int, LotteryBaseDB> m_LotteryBase = new Dictionary<int, LotteryBaseDB>();
         private Dictionary<int, List<CopiesItem>> m_CopiesItem = new Dictionary<int, List<CopiesItem>>();
 
         /// <summary>
@@ -46,27 +42,27 @@ namespace LuaFramework.Manager
 
         public EquipmentDataDB GetEquipmentData(int equipId)
         {
-            return Find(m_Equipment, equipId);
+            return Row<EquipmentDataDB>("EquipmentDataDB", equipId);
         }
 
         public SoldierBase GetSoldierBase(int id)
         {
-            return Find(m_SoldierBase, id);
+            return Row<SoldierBase>("SoldierBase", id);
         }
 
         public PropSkill GetPropSkillData(int id)
         {
-            return Find(m_PropSkill, id);
+            return Row<PropSkill>("PropSkill", id);
         }
 
         public ItemInfoData GetItemInfoData(int id)
         {
-            return Find(m_ItemInfo, id);
+            return Row<ItemInfoData>("ItemInfoData", id);
         }
 
         public LotteryBaseDB GetLotteryBase(int id)
         {
-            return Find(m_LotteryBase, id);
+            return Row<LotteryBaseDB>("LotteryBaseDB", id);
         }
 
         /// <summary>
@@ -86,6 +82,14 @@ namespace LuaFramework.Manager
         {
             List<CopiesItem> items = Find(m_CopiesItem, stageId);
             return items != null ? items : new List<CopiesItem>();
+        }
+
+        /// <summary>
+        /// The row of table with the id; null if there is none.
+        /// </summary>
+        private static T Row<T>(string table, int id) where T : new()
+        {
+            return SQLiteDataManager.GetInstance().Query<T>("SELECT * FROM " + table + " WHERE Id = $1", id).FirstOrDefault();
         }
 
         private static TValue Find<TKey, TValue>(Dictionary<TKey, TValue> table, TKey key) where TValue : class

@@ -27,6 +27,11 @@ namespace LuaFramework.Manager
             return m_Login7Day;
         }
 
+        public void SetLogin7Day(int days)
+        {
+            m_Login7Day = days;
+        }
+
         public LotteryTimeData GetLotteryTimeData()
         {
             return m_LotteryTimeData;
