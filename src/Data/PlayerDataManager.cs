@@ -99,6 +99,15 @@ public class PlayerDataManager
                 m_NormalCopies[copies.Id] = copies;
             }
         }
+        // Lottery counters (LotteryTimeData fields) and the seven-day login days.
+        if (body.TryGetProperty("lottery", out value))
+        {
+            Fill(ManagerHelper.GetGameDataManager().GetLotteryTimeData(), value);
+        }
+        if (body.TryGetProperty("login7Day", out value))
+        {
+            ManagerHelper.GetGameDataManager().SetLogin7Day(value.GetInt32());
+        }
     }
 
     private static void Read<T>(JsonElement body, string key, ModuleData<T> data)

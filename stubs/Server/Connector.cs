@@ -33,6 +33,7 @@ namespace Server
         {
             routes["connector.entryHandler.entry"] = Entry;
             ScriptRoutes();
+            AddLotteryRoutes();
         }
 
         static long Now()

@@ -220,7 +220,13 @@ namespace Server
                 return Ok("player", p);
             });
             Route("commonHandler.getFriendInfoData", (p, s, b) => Ok("Friends", s.Friends));
-            Route("versionHandler.version", (p, s, b) => Ok("VersionData", new { mailVersion = s.Mails.Count }));
+            // What is new: the login rewards reached and not claimed, and the mails.
+            Route("versionHandler.version", (p, s, b) => Ok("VersionData", new
+            {
+                activityVersion = Enumerable.Range(1, p.LoginDays).Count(d => !p.Claimed.Contains(d)),
+                taskVersion = 0,
+                mailVersion = s.Mails.Count
+            }));
         }
 
         // A route of the player the session entered as.
