@@ -36,6 +36,8 @@ namespace Server
         // Shop -> good id -> times bought since the last refresh.
         public Dictionary<string, Dictionary<int, int>> Bought = new Dictionary<string, Dictionary<int, int>>();
         public List<object> Friends = new List<object>();
+        // Share, like and invite tasks done (TYPE 221, 199, 222).
+        public List<int> Tasks = new List<int>();
     }
 
     // A copy's record, as the client's NormalCopiesData.
@@ -220,11 +222,21 @@ namespace Server
                 return Ok("player", p);
             });
             Route("commonHandler.getFriendInfoData", (p, s, b) => Ok("Friends", s.Friends));
-            // What is new: the login rewards reached and not claimed, and the mails.
+            // A notify from the platform side: the player named by GUID shared, liked or invited.
+            routes["connector.taskHandler.shareGameTask"] = (session, b) =>
+            {
+                PlayerState p;
+                if (m_Players.TryGetValue(b.GetProperty("GUID").GetString(), out p) && !p.Script.Tasks.Contains(Int(b, "TYPE")))
+                {
+                    p.Script.Tasks.Add(Int(b, "TYPE"));
+                }
+                return null;
+            };
+            // What is new: the login rewards reached and not claimed, the tasks done and the mails.
             Route("versionHandler.version", (p, s, b) => Ok("VersionData", new
             {
                 activityVersion = Enumerable.Range(1, p.LoginDays).Count(d => !p.Claimed.Contains(d)),
-                taskVersion = 0,
+                taskVersion = s.Tasks.Count,
                 mailVersion = s.Mails.Count
             }));
         }

@@ -103,11 +103,13 @@ namespace Server
                     }
                 }
             }
-            catch (IOException)
+            catch (Exception e)
             {
-            }
-            catch (ObjectDisposedException)
-            {
+                // A dropped connection ends quietly; a malformed message ends only its connection.
+                if (!(e is IOException || e is ObjectDisposedException))
+                {
+                    Console.WriteLine(e.Message);
+                }
             }
             client.Close();
         }

@@ -72,6 +72,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ShareLikeAndInvitesTellTheConnectorAndThePlatform()
+        {
+            OpenLogin();
+            PressLogin();
+            RunUntil(() => Application.loadedLevelName == GameScene.Loading);
+            SDKHelp.Share("title");
+            SDKHelp.Like();
+            SDKHelp.Invites();
+            NetManager.VersionReq.SendRequestVersion();
+            RunUntil(() => PlayerDataManager.GetInstance().VersionData.Value.taskVersion == 3);
+            Assert.Contains("facebookShare title", AndroidJavaObject.calls);
+            Assert.Contains("facebookLike ", AndroidJavaObject.calls);
+            Assert.Contains("facebookInvites ", AndroidJavaObject.calls);
+        }
+
+        [Fact]
         public void SdkLoginGoesThroughGateAndConnectorToLoadingWithThePlayersData()
         {
             OpenLogin();
