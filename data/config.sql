@@ -61,3 +61,14 @@ INSERT INTO ErrorCode VALUES
 (308, 'Chinese', '阵灵数量已达上限'), (308, 'English', 'Too many soldiers: 250 at most'),
 (311, 'Chinese', '尚未达到领取天数'), (311, 'English', 'This day''s reward is not reached yet'),
 (312, 'Chinese', '奖励已领取'), (312, 'English', 'This reward has already been claimed');
+-- script helper (LuaHelper)
+-- Words shielded in chat and refused in names; the character ranges a name may hold; the drops shown for a
+-- stage; the player level at which a game system opens.
+CREATE TABLE ShieldWord (Word TEXT PRIMARY KEY);
+INSERT INTO ShieldWord VALUES ('fuck'), ('shit'), ('傻瓜'), ('GM');
+CREATE TABLE NameChar (First TEXT, Last TEXT);
+INSERT INTO NameChar VALUES ('0', '9'), ('A', 'Z'), ('a', 'z'), ('_', '_'), ('一', '龥');
+CREATE TABLE CopiesItem (Id INTEGER PRIMARY KEY, StageId INTEGER);
+INSERT INTO CopiesItem VALUES (1, 1), (2, 1), (3, 2), (4, 1), (5, 1);
+CREATE TABLE SystemOpen (Id INTEGER PRIMARY KEY, Level INTEGER);
+INSERT INTO SystemOpen VALUES (1, 1), (2, 10), (3, 20);

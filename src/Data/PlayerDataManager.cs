@@ -62,7 +62,7 @@ public class PlayerDataManager
 
     /// <summary>
     /// Takes the player's data a connector message carries, before the message is handed out: serverTime,
-    /// player (the PlayerInfo fields it names) and soldiers (the whole list).
+    /// player (the PlayerInfo fields it names) and soldiers (the whole list, with the keys of the teams each is in).
     /// </summary>
     public void Apply(JsonElement body)
     {
@@ -84,7 +84,13 @@ public class PlayerDataManager
             m_PlayerSoldiers.Clear();
             foreach (JsonElement soldier in value.EnumerateArray())
             {
-                m_PlayerSoldiers.Add(PlayerSoldier.Create(soldier.GetProperty("id").GetInt32(), soldier.GetProperty("keyId").GetInt32()));
+                PlayerSoldier owned = PlayerSoldier.Create(soldier.GetProperty("id").GetInt32(), soldier.GetProperty("keyId").GetInt32());
+                JsonElement teams;
+                if (soldier.TryGetProperty("teams", out teams))
+                {
+                    owned.GetOwnTeamKeyIdList().AddRange(teams.Deserialize<List<int>>());
+                }
+                m_PlayerSoldiers.Add(owned);
             }
         }
         // Script requests: activity data, data versions and the copies' records (fights and settlements).

@@ -14,7 +14,7 @@ public class SQLiteDataManager
     private static SQLiteDataManager m_Instance;
     private SqliteConnection m_Connection;
 
-    private List<string> m_ShieldWords = new List<string>();
+    private List<string> m_ShieldWords;
 
     public static SQLiteDataManager GetInstance()
     {
@@ -78,22 +78,33 @@ public class SQLiteDataManager
     }
 
     /// <summary>
-    /// True when the name holds no shielded word.
+    /// True when every character of the name is in a NameChar range and the name holds no shielded word.
     /// </summary>
     public bool GetCheckNameResult(string name)
     {
-        return !m_ShieldWords.Exists(word => name.Contains(word));
+        List<NameCharDB> ranges = Query<NameCharDB>("SELECT * FROM NameChar");
+        return name.All(c => ranges.Exists(r => r.First[0] <= c && c <= r.Last[0]))
+            && !GetShieldWords().Exists(word => name.Contains(word, StringComparison.OrdinalIgnoreCase));
     }
 
     /// <summary>
-    /// The text with every shielded word replaced by as many '*'.
+    /// The text with every shielded word, in any case, replaced by as many '*'.
     /// </summary>
     public string ShieldWords(string text)
     {
-        foreach (string word in m_ShieldWords)
+        foreach (string word in GetShieldWords())
         {
-            text = text.Replace(word, new string('*', word.Length));
+            text = text.Replace(word, new string('*', word.Length), StringComparison.OrdinalIgnoreCase);
         }
         return text;
+    }
+
+    private List<string> GetShieldWords()
+    {
+        if (m_ShieldWords == null)
+        {
+            m_ShieldWords = Query<ShieldWordDB>("SELECT Word FROM ShieldWord").ConvertAll(row => row.Word);
+        }
+        return m_ShieldWords;
     }
 }

@@ -114,3 +114,25 @@ public class ErrorCodeDB
 {
     public string Text;
 }
+
+public class ShieldWordDB
+{
+    public string Word;
+}
+
+/// <summary>
+/// Characters First to Last (one character each) may be in a name.
+/// </summary>
+public class NameCharDB
+{
+    public string First;
+    public string Last;
+}
+
+/// <summary>
+/// The player level at which a game system opens.
+/// </summary>
+public class SystemOpenDB
+{
+    public int Level;
+}

@@ -36,9 +36,12 @@ namespace Fight
             return soldier == null ? null : BattleSoldier.Create(soldier);
         }
 
+        /// <summary>
+        /// Puts the soldier on the field on the left side; an empty slot's null puts none.
+        /// </summary>
         public void CreateSoldier(BattleSoldier soldier, TrackLine line)
         {
-            m_SoldierList.Add(soldier);
+            RoleManager.Instance.AddRole(m_SoldierList, soldier, Camp.Left);
         }
 
         public void ClearTowerSkillCD()
@@ -75,7 +78,7 @@ namespace Fight
 
         public void CreateSoldier(BattleSoldier soldier, TrackLine line)
         {
-            m_SoldierList.Add(soldier);
+            RoleManager.Instance.AddRole(m_SoldierList, soldier, Camp.Right);
         }
     }
 }

@@ -15,7 +15,8 @@ namespace Fight
     {
         private static RoleManager m_Instance;
 
-        public List<Role> m_RoleList = new List<Role>();
+        // Each side starts with its base (Id -1).
+        public List<Role> m_RoleList = new List<Role> { new Role { Id = -1, camp = Camp.Left }, new Role { Id = -1, camp = Camp.Right } };
 
         public static RoleManager Instance
         {
@@ -35,6 +36,19 @@ namespace Fight
         public List<Role> GetTargetListByCamp(TrackLine line, Camp camp)
         {
             return m_RoleList.FindAll(role => role.camp == camp);
+        }
+
+        /// <summary>
+        /// A soldier onto the field of a side, and into that side's list.
+        /// </summary>
+        public void AddRole(List<BattleSoldier> sideList, BattleSoldier soldier, Camp camp)
+        {
+            if (soldier != null)
+            {
+                soldier.camp = camp;
+                sideList.Add(soldier);
+                m_RoleList.Add(soldier);
+            }
         }
     }
 }

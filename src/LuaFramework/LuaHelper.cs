@@ -451,7 +451,7 @@ namespace LuaFramework
 		}
 
 		public static void DealWithCardReviewShop(NetCardBuy data, int _goodsId) {
-			data.Goods = itemList;
+			data.Goods = new List<CommonItem> (itemList);
 			ManagerHelper.GetGameDataManager().SetCardReviewItemData(new CardItemBuy(data));
 			List<CommonItem> items = data.Goods;
 			for (int i = 0; i < items.Count; i++ )

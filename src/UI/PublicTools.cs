@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class PublicTools
@@ -72,11 +73,18 @@ public static class PublicTools
     }
 
     /// <summary>
-    /// Whether the game system id is open to the player. No system is locked.
+    /// Whether the game system id is open to the player: from the level SystemOpen gives (no row: always).
+    /// A closed one tells the player that level in a box.
     /// </summary>
     public static bool IsSystemOpenWithBox(int id)
     {
-        return true;
+        SystemOpenDB row = SQLiteDataManager.GetInstance().Query<SystemOpenDB>("SELECT Level FROM SystemOpen WHERE Id = $1", id).FirstOrDefault();
+        if (row == null || ManagerHelper.GetGameDataManager().GetPlayerInfo().Level >= row.Level)
+        {
+            return true;
+        }
+        UIMessageBox.ShowInfoBox(Localization.Format("systemOpenLevel", row.Level));
+        return false;
     }
 
     public static void ClearAllChild(GameObject root)

@@ -22,7 +22,7 @@ namespace Game.Tests
 
         // The managers started, then the update's end as the game reaches it: InitLua binds the wraps and the
         // Lua code starts. The script is loaded in that Lua state.
-        static LuaFunction Load(string script)
+        internal static LuaFunction Load(string script)
         {
             StartUp();
             GameObject.Find("GameManager").SendMessage("LoadAllFinish");

@@ -10,8 +10,6 @@ namespace LuaFramework.Manager
     /// </summary>
     public class DBDataManager : View
     {
-        private Dictionary<int, List<CopiesItem>> m_CopiesItem = new Dictionary<int, List<CopiesItem>>();
-
         /// <summary>
         /// A text file shipped in the data folder.
         /// </summary>
@@ -80,8 +78,7 @@ namespace LuaFramework.Manager
         /// </summary>
         public List<CopiesItem> GetCopiesItem(int stageId)
         {
-            List<CopiesItem> items = Find(m_CopiesItem, stageId);
-            return items != null ? items : new List<CopiesItem>();
+            return SQLiteDataManager.GetInstance().Query<CopiesItem>("SELECT * FROM CopiesItem WHERE StageId = $1", stageId);
         }
 
         /// <summary>
@@ -90,13 +87,6 @@ namespace LuaFramework.Manager
         private static T Row<T>(string table, int id) where T : new()
         {
             return SQLiteDataManager.GetInstance().Query<T>("SELECT * FROM " + table + " WHERE Id = $1", id).FirstOrDefault();
-        }
-
-        private static TValue Find<TKey, TValue>(Dictionary<TKey, TValue> table, TKey key) where TValue : class
-        {
-            TValue value;
-            table.TryGetValue(key, out value);
-            return value;
         }
     }
 }
