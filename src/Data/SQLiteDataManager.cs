@@ -64,9 +64,17 @@ public class SQLiteDataManager
         return rows;
     }
 
+    /// <summary>
+    /// The row of table with the id; null if there is none.
+    /// </summary>
+    public T Row<T>(string table, int id) where T : new()
+    {
+        return Query<T>("SELECT * FROM " + table + " WHERE Id = $1", id).FirstOrDefault();
+    }
+
     public Miscellaneous GetMiscellData(int id)
     {
-        return Query<Miscellaneous>("SELECT * FROM Miscellaneous WHERE Id = $1", id).FirstOrDefault();
+        return Row<Miscellaneous>("Miscellaneous", id);
     }
 
     /// <summary>
@@ -74,7 +82,7 @@ public class SQLiteDataManager
     /// </summary>
     public CopiesDB GetCopiesDBData(int id)
     {
-        return Query<CopiesDB>("SELECT * FROM CopiesDB WHERE Id = $1", id).FirstOrDefault();
+        return Row<CopiesDB>("CopiesDB", id);
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using System.Linq;
 
 /// <summary>
 /// A lottery draw. isFree is not a column: the lottery screen sets it while a free draw is due.
@@ -54,7 +53,7 @@ public class SoldierBase
 
     public SoldierModel GetModelData()
     {
-        return SQLiteDataManager.GetInstance().Query<SoldierModel>("SELECT * FROM SoldierModel WHERE Id = $1", ModelId).FirstOrDefault();
+        return SQLiteDataManager.GetInstance().Row<SoldierModel>("SoldierModel", ModelId);
     }
 }
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 public static class PublicTools
@@ -78,7 +77,7 @@ public static class PublicTools
     /// </summary>
     public static bool IsSystemOpenWithBox(int id)
     {
-        SystemOpenDB row = SQLiteDataManager.GetInstance().Query<SystemOpenDB>("SELECT Level FROM SystemOpen WHERE Id = $1", id).FirstOrDefault();
+        SystemOpenDB row = SQLiteDataManager.GetInstance().Row<SystemOpenDB>("SystemOpen", id);
         if (row == null || ManagerHelper.GetGameDataManager().GetPlayerInfo().Level >= row.Level)
         {
             return true;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 
 namespace LuaFramework.Manager
@@ -40,27 +39,27 @@ namespace LuaFramework.Manager
 
         public EquipmentDataDB GetEquipmentData(int equipId)
         {
-            return Row<EquipmentDataDB>("EquipmentDataDB", equipId);
+            return SQLiteDataManager.GetInstance().Row<EquipmentDataDB>("EquipmentDataDB", equipId);
         }
 
         public SoldierBase GetSoldierBase(int id)
         {
-            return Row<SoldierBase>("SoldierBase", id);
+            return SQLiteDataManager.GetInstance().Row<SoldierBase>("SoldierBase", id);
         }
 
         public PropSkill GetPropSkillData(int id)
         {
-            return Row<PropSkill>("PropSkill", id);
+            return SQLiteDataManager.GetInstance().Row<PropSkill>("PropSkill", id);
         }
 
         public ItemInfoData GetItemInfoData(int id)
         {
-            return Row<ItemInfoData>("ItemInfoData", id);
+            return SQLiteDataManager.GetInstance().Row<ItemInfoData>("ItemInfoData", id);
         }
 
         public LotteryBaseDB GetLotteryBase(int id)
         {
-            return Row<LotteryBaseDB>("LotteryBaseDB", id);
+            return SQLiteDataManager.GetInstance().Row<LotteryBaseDB>("LotteryBaseDB", id);
         }
 
         /// <summary>
@@ -79,14 +78,6 @@ namespace LuaFramework.Manager
         public List<CopiesItem> GetCopiesItem(int stageId)
         {
             return SQLiteDataManager.GetInstance().Query<CopiesItem>("SELECT * FROM CopiesItem WHERE StageId = $1", stageId);
-        }
-
-        /// <summary>
-        /// The row of table with the id; null if there is none.
-        /// </summary>
-        private static T Row<T>(string table, int id) where T : new()
-        {
-            return SQLiteDataManager.GetInstance().Query<T>("SELECT * FROM " + table + " WHERE Id = $1", id).FirstOrDefault();
         }
     }
 }
