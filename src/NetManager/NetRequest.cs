@@ -31,8 +31,7 @@ namespace NetManager
 
         /// <summary>
         /// What a response handler does: a refusal shows its error code; an answer lands in the player's
-        /// data (for one from the wire, NetworkManager has done that already; Apply only sets values, so
-        /// the second pass changes nothing).
+        /// data, unless it came from the wire (an EventCustom), where NetworkManager has put it there already.
         /// </summary>
         public static void Apply(NetEventBase ev)
         {
@@ -43,7 +42,10 @@ namespace NetManager
                 UIMessageBox.ShowErrorCodeBox(code.GetInt32());
                 return;
             }
-            PlayerDataManager.GetInstance().Apply(body);
+            if (!(ev.eventValue is EventCustom))
+            {
+                PlayerDataManager.GetInstance().Apply(body);
+            }
         }
     }
 }
