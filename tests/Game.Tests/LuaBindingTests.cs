@@ -98,6 +98,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ScriptSendsNetworkHelperRequestsAndTheAnswersReachThePlayersData()
+        {
+            LuaFunction script = Load(@"
+                local net = LuaFramework.LuaNetworkHelper
+                net.SendRequestReceiveAllMail()
+                net.SendRequest('connector.versionHandler.version')
+                local _, count = pcall(net.SendRequestReceiveMail)
+                local _, type = pcall(net.SendRequest, 1)
+                return count, type, net.GetClassType()");
+            LogIn();
+            int gold = Info().Gold;
+
+            object[] results = script.Call();
+
+            Assert.Equal(new object[] { "wrong number of arguments: 0 given, 1 expected",
+                "invalid arguments to method: LuaFramework.LuaNetworkHelper.SendRequest", typeof(LuaNetworkHelper) }, results);
+            // The connector's answers: the mail's 100 gold, then the versions (today's reward unclaimed).
+            RunUntil(() => PlayerDataManager.GetInstance().VersionData.Value.activityVersion == 1);
+            Assert.Equal(gold + 100, Info().Gold);
+        }
+
+        [Fact]
         public void ScriptErrorsAreLuaErrorsTheScriptCatches()
         {
             LuaFunction script = Load(@"
