@@ -372,7 +372,14 @@ namespace Server
                 p.Gold += good["Type"] == 3 ? good["Num"] : 0;
                 p.Diamond += good["Type"] == 2 ? good["Num"] : 0;
                 Bought(s, shop)[id] = 1;
-                return Ok("player", p, "Id", id, "CanBuyNum", 0, "State", 1, "Goods", new[] { good }, "Gold", p.Gold, "Diamond", p.Diamond, "VIPInfo", VIP(s));
+                Dictionary<string, object> answer = Ok("Id", id, "CanBuyNum", 0, "State", 1, "Goods", new[] { good }, "Gold", p.Gold, "Diamond", p.Diamond, "VIPInfo", VIP(s));
+                // A card shop's answer is applied by the script's LuaHelper.DealWithCardShop (or DealWithCardReviewShop), which
+                // reports the spending and adds the goods; the PVP shop's has no handler and is applied on arrival.
+                if (pvp)
+                {
+                    answer["player"] = p;
+                }
+                return answer;
             });
         }
 

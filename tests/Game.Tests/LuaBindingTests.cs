@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.Json;
 using LuaFramework;
 using LuaFramework.Manager;
 using LuaInterface;
@@ -63,8 +64,7 @@ namespace Game.Tests
                 SDKHelp.LogTrigger(SDKHelp.LOG_PAY)
                 GameListener.TrackEvent('shop', 'open')
                 local buy = NetCardBuy.New()
-                buy.Id, buy.Gold, buy.Diamond = 2, 1200, 80
-                LuaFramework.LuaHelper.DealWithCardShop(buy, 2)
+                buy.Id, buy.Gold = 2, 1200
                 NetManager.BattleDataReq.SendRequestNormalFight(1, team, -1)
                 NetManager.BattleSettleDataReq.SendRequestBattleSettle(1, 3, 90, 0, team, team, 0, 0, 0, 0, 0, 0)
                 NetManager.ActivityDataReq.SendRequestBuyVIP()
@@ -80,8 +80,6 @@ namespace Game.Tests
             Assert.IsType<VIPInfo>(results[4]);
             Assert.Contains("LogTrigger pay", AndroidJavaObject.calls);
             Assert.Contains("TrackEvent shop,open", AndroidJavaObject.calls);
-            Assert.Contains("TrackRichEvent economy,{\"tehuishangcheng_buy\":\"-20\"}", AndroidJavaObject.calls);
-            Assert.Equal(80, Info().Diamond);
             Assert.Equal(99, PlayerDataManager.GetInstance().MCardData.Value.EndTime);
             RunUntil(() => PlayerDataManager.GetInstance().VIPInfo.Value != null);
             // The connector's answers: fight and settlement recorded, 300 gold for three stars, VIP 1 for 100 diamonds.
@@ -101,22 +99,31 @@ namespace Game.Tests
         public void ScriptSendsNetworkHelperRequestsAndTheAnswersReachThePlayersData()
         {
             LuaFunction script = Load(@"
+                local bought = ...
+                if bought then return LuaFramework.LuaHelper.DealWithCardShop(bought, bought.Id) end
                 local net = LuaFramework.LuaNetworkHelper
                 net.SendRequestReceiveAllMail()
                 net.SendRequest('connector.versionHandler.version')
+                net.SendRequestCardBuy(2)
                 local _, count = pcall(net.SendRequestReceiveMail)
                 local _, type = pcall(net.SendRequest, 1)
                 return count, type, net.GetClassType()");
             LogIn();
-            int gold = Info().Gold;
+            NetCardBuy buy = null;
+            EventDispatcher.GetInstance().RegisterNetEventListener("connector.cardShopHandler.cardBuy",
+                ev => buy = JsonSerializer.Deserialize<NetCardBuy>(ev.GetData(), new JsonSerializerOptions { IncludeFields = true }));
 
             object[] results = script.Call();
 
             Assert.Equal(new object[] { "wrong number of arguments: 0 given, 1 expected",
                 "invalid arguments to method: LuaFramework.LuaNetworkHelper.SendRequest", typeof(LuaNetworkHelper) }, results);
-            // The connector's answers: the mail's 100 gold, then the versions (today's reward unclaimed).
-            RunUntil(() => PlayerDataManager.GetInstance().VersionData.Value.activityVersion == 1);
-            Assert.Equal(gold + 100, Info().Gold);
+            // The connector's answers: the mail's 100 gold, the versions (today's reward unclaimed), then the good for 20
+            // diamonds, which only the script's handler applies: the spending is reported and its 200 gold count once.
+            RunUntil(() => buy != null);
+            Assert.Equal(new[] { 1, 1100, 100 }, new[] { PlayerDataManager.GetInstance().VersionData.Value.activityVersion, Info().Gold, Info().Diamond });
+            script.Call(buy);
+            Assert.Contains("TrackRichEvent economy,{\"tehuishangcheng_buy\":\"-20\"}", AndroidJavaObject.calls);
+            Assert.Equal(new[] { 1300, 80 }, new[] { Info().Gold, Info().Diamond });
         }
 
         [Fact]
