@@ -21,6 +21,8 @@ namespace Server
         public int SDiamondCount;
         public int EDiamondTime;
         public int EDiamondCount;
+        // Super draws left: a new player's first diamond soldier draw (4 or 5) is one.
+        public int SoldierSuperCount = 1;
     }
 
     public partial class PlayerState
@@ -163,6 +165,10 @@ namespace Server
                 case 8: if (free) { t.EGoldCount++; t.EGoldTime = now; } break;
                 case 4: t.SDiamondCount++; if (free) t.SDiamondTime = now; break;
                 case 10: t.EDiamondCount++; if (free) t.EDiamondTime = now; break;
+            }
+            if (id == 4 || id == 5)
+            {
+                t.SoldierSuperCount = Math.Max(0, t.SoldierSuperCount - 1);
             }
             List<int> result = new List<int>();
             for (int i = 0; i < draw.Quantity; i++)

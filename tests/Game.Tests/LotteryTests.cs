@@ -107,6 +107,8 @@ namespace Game.Tests
             Assert.Equal(new[] { 4, 5, 2, 3, 10, 8 }, nodes.Concat(c.m_LotteryEquipList).Select(n => n.m_LotteryId));
             Assert.Equal(new[] { 0f, 200f, 400f, 600f }, nodes.Select(n => n.transform.localPosition.x));
             Assert.Equal(new[] { false, false, false, false, true }, new[] { "Node1", "Node6", "Node9", "objEquip", "SoldierTab" }.Select(name => GameObject.Find(name) != null));
+            // The diamond draw's hint shows while the player has a super draw left.
+            Assert.True(nodes[0].descLabel.gameObject.activeSelf);
             LotteryNode gold = nodes[2];
             Assert.Equal(new[] { " 5/5", "Free", "Gold Summon", "A rare soldier for sure", "Free" },
                 new[] { gold.m_RemainTimes.text, gold.m_CostNumber.text, gold.labelName.text, gold.descLabel.text, nodes[0].m_CostNumber.text });
@@ -121,11 +123,17 @@ namespace Game.Tests
             nodes[1].m_Button.SendMessage("OnClick");
             Assert.Equal("Not enough currency for this draw", TakeBox(true));
 
-            gold.m_Button.SendMessage("OnClick");
-            Assert.False(gold.BaseData.isFree);
+            nodes[0].m_Button.SendMessage("OnClick");
+            Assert.False(nodes[0].BaseData.isFree);
             RunUntil(() => Application.loadedLevelName == GameScene.LotteryResult);
             Assert.Equal(3, PlayerDataManager.GetInstance().GetPlayerSoldiers().Count);
-            Assert.Equal(1, ManagerHelper.GetGameDataManager().GetLotteryTimeData().SGoldCount);
+            Assert.Equal(new[] { 1, 0 }, new[] { ManagerHelper.GetGameDataManager().GetLotteryTimeData().SDiamondCount,
+                ManagerHelper.GetGameDataManager().GetLotteryTimeData().SoldierSuperCount });
+            GameObject row = Child(null, "Row", false);
+            LotteryNode used = Node(row, 4);
+            row.SetActive(true);
+            Frames(1);
+            Assert.False(used.descLabel.gameObject.activeSelf);
         }
 
         [Fact]
