@@ -2,13 +2,14 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A message box with one button. A text starting with '@' is a localization key.
+/// A message box with one button, the OK button confirming it. A text starting with '@' is a localization key.
 /// </summary>
 public class UIMessageBox : MonoBehaviour
 {
     public delegate void MessageBoxCallback(bool result, string input);
 
     public UILabel contentLabel;
+    public GameObject confirmButton;
     private MessageBoxCallback m_Callback;
 
     public static void ShowInfoBox(string content)
@@ -39,6 +40,9 @@ public class UIMessageBox : MonoBehaviour
         box.contentLabel = go.AddComponent<UILabel>();
         box.contentLabel.text = content.StartsWith("@") ? Localization.Get(content.Substring(1)) : content;
         box.m_Callback = callback;
+        box.confirmButton = new GameObject("ConfirmButton");
+        box.confirmButton.transform.SetParent(go.transform);
+        UIEventListener.Get(box.confirmButton).onClick = button => box.OnConfirmButtonClick();
     }
 
     public void OnConfirmButtonClick()

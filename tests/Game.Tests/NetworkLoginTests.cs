@@ -67,7 +67,7 @@ namespace Game.Tests
 
         static void Confirm()
         {
-            GameObject.Find("UIMessageBox").GetComponent<UIMessageBox>().OnConfirmButtonClick();
+            GameObject.Find("UIMessageBox").GetComponent<UIMessageBox>().confirmButton.SendMessage("OnClick");
             Frames(1);
         }
 
