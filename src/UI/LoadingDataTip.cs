@@ -2,14 +2,15 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The loading tip: shown while any loading event is registered. Network waits time out and call
-/// their handler. Made on first use and kept across scenes.
+/// The loading tip: its child "Tip" is shown while any loading event is registered; the tip's own object
+/// stays active, so network waits time out and call their handler. Made on first use and kept across scenes.
 /// </summary>
 public class LoadingDataTip : MonoBehaviour
 {
     private static LoadingDataTip m_Instance;
     private Dictionary<string, LoadingDataBase> m_Events = new Dictionary<string, LoadingDataBase>();
     private EventListener m_NetListener;
+    public GameObject tip;
 
     public static LoadingDataTip Instance
     {
@@ -28,6 +29,9 @@ public class LoadingDataTip : MonoBehaviour
     void Awake()
     {
         m_Instance = this;
+        tip = new GameObject("Tip");
+        tip.transform.SetParent(transform);
+        tip.SetActive(false);
     }
 
     public void RegisterLoadingEvent(string eventName)
@@ -41,11 +45,13 @@ public class LoadingDataTip : MonoBehaviour
     public void RegisterLoadingEvent(string eventName, LoadingDataBase data)
     {
         m_Events[eventName] = data;
+        tip.SetActive(true);
     }
 
     public void UnRegisterLoadingEvent(string eventName)
     {
         m_Events.Remove(eventName);
+        tip.SetActive(m_Events.Count > 0);
     }
 
     void Update()
@@ -58,9 +64,13 @@ public class LoadingDataTip : MonoBehaviour
                 continue;
             }
             data.timeout -= Time.deltaTime;
-            if (data.timeout <= 0 && m_Events.Remove(item.Key) && data.onTimeout != null)
+            if (data.timeout <= 0 && m_Events.Remove(item.Key))
             {
-                data.onTimeout();
+                tip.SetActive(m_Events.Count > 0);
+                if (data.onTimeout != null)
+                {
+                    data.onTimeout();
+                }
             }
         }
     }

@@ -15,6 +15,8 @@ namespace UnityEngine
             public string method;
             public Action action;
             public float due;
+            // The frame it was asked in: it runs on a later one.
+            public int frame;
         }
 
         internal class Routine
@@ -52,7 +54,7 @@ namespace UnityEngine
             while (started.Count > 0);
             Broadcast("FixedUpdate");
             Broadcast("Update");
-            foreach (Timed t in invokes.FindAll(i => i.due <= Time.time).OrderBy(i => i.due).ToList())
+            foreach (Timed t in invokes.FindAll(i => i.due <= Time.time && i.frame < Time.frameCount).OrderBy(i => i.due).ToList())
             {
                 invokes.Remove(t);
                 if (t.action != null)
@@ -103,10 +105,10 @@ namespace UnityEngine
             }
         }
 
-        // Runs an action on the virtual clock (the Android stand-in answers this way).
+        // Runs an action on the virtual clock, on a later frame (the Android stand-in answers this way).
         internal static void Later(Action action, float delay = 0f)
         {
-            invokes.Add(new Timed { action = action, due = Time.time + delay });
+            invokes.Add(new Timed { action = action, due = Time.time + delay, frame = Time.frameCount });
         }
 
         internal static void StartRoutine(MonoBehaviour owner, IEnumerator body)

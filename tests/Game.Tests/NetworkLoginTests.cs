@@ -51,7 +51,12 @@ namespace Game.Tests
             Localization.language = "English";
             Application.RegisterLevel(GameScene.Login, () => m_Login = Scenes.Login());
             ManagerHelper.GetSceneManager().ChangeSceneWithAnim(GameScene.Login);
-            RunUntil(() => m_Login != null && m_Login.btnSDKLogin.gameObject.activeInHierarchy);
+            // The loading tip shows from the login scene's start until the platform SDK's init answers, a frame later.
+            RunUntil(() => m_Login != null);
+            Frames(1);
+            Assert.True(LoadingDataTip.Instance.tip.activeSelf);
+            RunUntil(() => m_Login.btnSDKLogin.gameObject.activeInHierarchy);
+            Assert.False(LoadingDataTip.Instance.tip.activeSelf);
         }
 
         void PressLogin()
@@ -133,7 +138,11 @@ namespace Game.Tests
             OpenLogin(serve: false);
             float pressed = Time.time;
             PressLogin();
+            // Once the platform answers, the loading tip shows while the gate is waited for, until the wait times out.
+            Frames(1);
+            RunUntil(() => LoadingDataTip.Instance.tip.activeSelf);
             RunUntil(() => BoxText() != null);
+            Assert.False(LoadingDataTip.Instance.tip.activeSelf);
             Assert.True(Time.time - pressed >= 8f);
             Assert.Equal("Login failed: please try again", BoxText());
             Assert.True(m_Login.gridButtons.gameObject.activeSelf);
