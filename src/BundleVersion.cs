@@ -52,7 +52,7 @@ public class BundleVersionChecker
     public BundleVersionChecker()
     {
         m_PackageVersion = BundleVersionData.Create(BundleVersion.version);
-        m_CurrentVersion = m_PackageVersion;
+        m_CurrentVersion = BundleVersionData.Create(PlayerPrefs.GetString("Version")) ?? m_PackageVersion;
     }
     private static BundleVersionChecker m_Instance = null;
     public static BundleVersionChecker GetInstance()

@@ -181,7 +181,7 @@ public class MapManager : MonoBehaviour
             if (dup.CopiesType == 0 || dup.CopiesType == 1)
             {
                 LevelUnlockAnim anim = LevelUnlockAnim.Create(levelNode.gameObject).GetComponent<LevelUnlockAnim>();
-                anim.PlayJump(levelNode.levelID, levelNode.isBossLevel, type, levelNode);
+                anim.PlayJump(levelNode.levelID, levelNode.isBossLevel, this.type, levelNode);
             }
         }
     }
@@ -344,6 +344,7 @@ public class MapManager : MonoBehaviour
                     // Destroy is deferred, so childCount still counts this map until the end of
                     // the frame.
                     GameObject.Destroy(min_map.gameObject);
+                    _listMaps.Remove(min_map);
                 }
 
                 AddMap(mapNow);
@@ -359,6 +360,7 @@ public class MapManager : MonoBehaviour
                 if (mapView.transform.childCount >= cacheCount)
                 {
                     GameObject.Destroy(max_map.gameObject);
+                    _listMaps.Remove(max_map);
                 }
 
 

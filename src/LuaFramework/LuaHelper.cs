@@ -153,11 +153,11 @@ namespace LuaFramework
 		}
 
 		public static void AddCameraEventReceiver(string str) {
-			UICamera.mainCamera.GetComponent<UICamera> ().eventReceiverMask = 1 << LayerMask.NameToLayer(str);
+			UICamera.mainCamera.GetComponent<UICamera> ().eventReceiverMask |= 1 << LayerMask.NameToLayer(str);
 		}
 
 		public static void DelCameraEventReceiver(string str) {
-			UICamera.mainCamera.GetComponent<UICamera> ().eventReceiverMask = ~(1 << LayerMask.NameToLayer(str));
+			UICamera.mainCamera.GetComponent<UICamera> ().eventReceiverMask &= ~(1 << LayerMask.NameToLayer(str));
 		}
 
 		public static void SetFightPlayerSoldier(int[] ids) {

@@ -206,6 +206,7 @@ namespace Game.Tests
             Assert.True(checker.CheckUpdateReference());
             checker.SaveServerVersion();
             Assert.Equal("1.5.0.0.60", PlayerPrefs.GetString("Version"));
+            Assert.Equal("1.5.0.0", new BundleVersionChecker().CurrentVersion);
             Assert.False(checker.CheckFirstInstallation());
             checker.SetServerVersion("1.3.2.0.9");
             checker.SaveServerVersion();

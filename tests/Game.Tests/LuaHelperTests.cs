@@ -158,7 +158,8 @@ namespace Game.Tests
                 local listener = H.RegisterFixedEventListener('lua_test', function(name, ev) events[#events + 1] = name end)
                 H.OnJsonCallFunc('{}', function(s) json = s end)
                 H.OnCallLuaFunc('a\0b', function(b) bytes = #b end)
-                H.SetCameraCullingMask({'UI', 'Water'}) H.DelCameraEventReceiver('UI')
+                H.SetCameraCullingMask({'UI', 'Water'}) H.SetCameraEventReceiverMask({'UI', 'Water'})
+                H.DelCameraEventReceiver('UI') H.AddCameraEventReceiver('Default')
                 H.ChangeShader(mat, 'Spine/Skeleton') H.CloneSoldierAnimation(anim)
                 H.SetTextureState(true) H.ClearCameraChildObj()
                 return H.Action(function() acted = true end), H.VoidDelegate(function(o) clicked = o end),
@@ -194,7 +195,7 @@ namespace Game.Tests
             Assert.Equal(1.0, ((LuaFunction)r[2]).Call()[1]);
             Assert.Equal(new object[] { go.GetComponent<LuaDragBehaviour>(), view, typeof(LuaHelper), ManagerHelper.GetDBDataManager() }, r[3..]);
             Assert.Equal(LayerMask.GetMask("UI", "Water"), UICamera.mainCamera.cullingMask);
-            Assert.Equal(~(1 << 5), (int)camera.GetComponent<UICamera>().eventReceiverMask);
+            Assert.Equal(LayerMask.GetMask("Water", "Default"), (int)camera.GetComponent<UICamera>().eventReceiverMask);
             Assert.Equal(0, camera.childCount);
             Assert.False(texture.activeSelf);
             Assert.Equal("Spine/Skeleton", mat.shader.name);

@@ -107,6 +107,15 @@ namespace Game.Tests
             m_View.onDragFinished();
             Frames(1);
             Assert.Equal(new[] { 2, 3, 4 }, Maps().Select(m => m.chapter));
+
+            m_View.transform.localPosition = new Vector3(-1136, 0, 0);
+            m_View.GetComponent<UIPanel>().clipOffset = new Vector2(1136, 0);
+            m_View.onDragFinished();
+            Frames(1);
+            Assert.Equal(new[] { 1, 2, 3 }, Maps().Select(m => m.chapter));
+            m_Map.UnlockLevel(3);
+            Frames(20);
+            AssertScrolledTo(284);
         }
 
         [Fact]

@@ -107,6 +107,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void StreamingBundleThatCannotBeReadEndsTheUpdate()
+        {
+            Write(m_Streaming + "bundlesfiles.text", "1,1.4.1\na.bundle,h1,a.bundle,1");
+            StartUp();
+            RunUntil(() => m_Messages.Contains("UpdateMessage:" + Localization.Format("loadwarn", "a.bundle")));
+            Assert.False(File.Exists(ResourcesManager.persistentDataPath + "bundlesfiles.text"));
+        }
+
+        [Fact]
         public void CheckLoadInfoWantsANewerClientOrListForTheSameClient()
         {
             GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();

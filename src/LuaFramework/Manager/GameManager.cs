@@ -183,6 +183,11 @@ namespace LuaFramework.Manager
                 WWW www = new WWW(ResourcesManager.streamingAssetsWWWPath + "bundle/" + bundleArr[0]);
 
                 yield return www;
+                if (www.error != null || www.bytes.Length == 0)
+                {
+                    OnUpdateFailed(bundleArr[0]);
+                    yield break;
+                }
                 File.WriteAllBytes((ResourcesManager.bundleDataPath + bundleArr[0]), www.bytes);
                 facade.SendMessageCommand("UpdateProgress", (i + 1f) / streamingFiles.Length);
             }
