@@ -188,34 +188,34 @@ public class SDKHelpWrap
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int PaySMS(System.IntPtr L)
 	{
-		// Pay and PaySMS take the same seven positional arguments in the same order: itemId,
-		// count, itemName, orderId, extra, price, payType. Scripts rely on this order, so keep the
-		// two in step.
+		// Pay and PaySMS take the same seven positional arguments in the same order: cpOrderID,
+		// goodsType, goodsID, goodName, goodsDesc, price, count. Scripts rely on this order, so keep
+		// the two in step.
 		LuaScriptMgr.CheckArgsCount(L, 7);
-		string itemId = LuaScriptMgr.GetLuaString(L, 1);
-		// count and payType are truncated from Lua numbers, for example 3.9 becomes 3. price keeps
-		// its fractional part as a double.
-		int count = (int)LuaScriptMgr.GetNumber(L, 2);
-		string itemName = LuaScriptMgr.GetLuaString(L, 3);
-		string orderId = LuaScriptMgr.GetLuaString(L, 4);
-		string extra = LuaScriptMgr.GetLuaString(L, 5);
+		string cpOrderID = LuaScriptMgr.GetLuaString(L, 1);
+		// goodsType and count are truncated from Lua numbers, for example 3.9 becomes 3. price
+		// keeps its fractional part as a double.
+		int goodsType = (int)LuaScriptMgr.GetNumber(L, 2);
+		string goodsID = LuaScriptMgr.GetLuaString(L, 3);
+		string goodName = LuaScriptMgr.GetLuaString(L, 4);
+		string goodsDesc = LuaScriptMgr.GetLuaString(L, 5);
 		double price = LuaScriptMgr.GetNumber(L, 6);
-		int payType = (int)LuaScriptMgr.GetNumber(L, 7);
-		SDKHelp.PaySMS(itemId, count, itemName, orderId, extra, price, payType);
+		int count = (int)LuaScriptMgr.GetNumber(L, 7);
+		SDKHelp.PaySMS(cpOrderID, goodsType, goodsID, goodName, goodsDesc, price, count);
 		return 0;
 	}
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int Pay(System.IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 7);
-		string itemId = LuaScriptMgr.GetLuaString(L, 1);
-		int count = (int)LuaScriptMgr.GetNumber(L, 2);
-		string itemName = LuaScriptMgr.GetLuaString(L, 3);
-		string orderId = LuaScriptMgr.GetLuaString(L, 4);
-		string extra = LuaScriptMgr.GetLuaString(L, 5);
+		string cpOrderID = LuaScriptMgr.GetLuaString(L, 1);
+		int goodsType = (int)LuaScriptMgr.GetNumber(L, 2);
+		string goodsID = LuaScriptMgr.GetLuaString(L, 3);
+		string goodName = LuaScriptMgr.GetLuaString(L, 4);
+		string goodsDesc = LuaScriptMgr.GetLuaString(L, 5);
 		double price = LuaScriptMgr.GetNumber(L, 6);
-		int payType = (int)LuaScriptMgr.GetNumber(L, 7);
-		SDKHelp.Pay(itemId, count, itemName, orderId, extra, price, payType);
+		int count = (int)LuaScriptMgr.GetNumber(L, 7);
+		SDKHelp.Pay(cpOrderID, goodsType, goodsID, goodName, goodsDesc, price, count);
 		return 0;
 	}
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
@@ -274,9 +274,9 @@ public class SDKHelpWrap
 	private static int googleSubmitScore(System.IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
-		string first = LuaScriptMgr.GetLuaString(L, 1);
-		string second = LuaScriptMgr.GetLuaString(L, 2);
-		SDKHelp.googleSubmitScore(first, second);
+		string code = LuaScriptMgr.GetLuaString(L, 1);
+		string num = LuaScriptMgr.GetLuaString(L, 2);
+		SDKHelp.googleSubmitScore(code, num);
 		return 0;
 	}
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
