@@ -373,8 +373,8 @@ public class LuaFramework_LuaHelperWrap
 		LuaScriptMgr.CheckArgsCount(L, 1);
 		// The Lua table is converted to an int array. Fractional entries are converted to int by
 		// GetArrayNumber, not by this wrapper.
-		int[] indexs = LuaScriptMgr.GetArrayNumber<int>(L, 1);
-		LuaFramework.LuaHelper.SetFightPlayerSoldier(indexs);
+		int[] ids = LuaScriptMgr.GetArrayNumber<int>(L, 1);
+		LuaFramework.LuaHelper.SetFightPlayerSoldier(ids);
 		return 0;
 	}
 
@@ -383,9 +383,9 @@ public class LuaFramework_LuaHelperWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 1);
 		// Lua numbers are doubles, so the cast to int drops the fraction; for example, 2.9 becomes
-		// team 2. The same truncation applies to every (int) and (long) cast in this file.
-		int teamId = (int)LuaScriptMgr.GetNumber(L, 1);
-		LuaFramework.LuaHelper.AddFightSoldierToTeam(teamId);
+		// soldier 2. The same truncation applies to every (int) and (long) cast in this file.
+		int id = (int)LuaScriptMgr.GetNumber(L, 1);
+		LuaFramework.LuaHelper.AddFightSoldierToTeam(id);
 		return 0;
 	}
 
@@ -431,8 +431,8 @@ public class LuaFramework_LuaHelperWrap
 	static int GetBattleSoldier(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 1);
-		int id = (int)LuaScriptMgr.GetNumber(L, 1);
-		Fight.BattleSoldier o = LuaFramework.LuaHelper.GetBattleSoldier(id);
+		int index = (int)LuaScriptMgr.GetNumber(L, 1);
+		Fight.BattleSoldier o = LuaFramework.LuaHelper.GetBattleSoldier(index);
 		// PushObject is used for plain .NET results such as BattleSoldier and the data records.
 		// Push is used for strings, numbers, bools, delegates and Unity objects.
 		LuaScriptMgr.PushObject(L, o);
@@ -473,8 +473,8 @@ public class LuaFramework_LuaHelperWrap
 	static int GetAwaitSoldierId(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 1);
-		int teamId = (int)LuaScriptMgr.GetNumber(L, 1);
-		int o = LuaFramework.LuaHelper.GetAwaitSoldierId(teamId);
+		int keyId = (int)LuaScriptMgr.GetNumber(L, 1);
+		int o = LuaFramework.LuaHelper.GetAwaitSoldierId(keyId);
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
@@ -551,8 +551,8 @@ public class LuaFramework_LuaHelperWrap
 	static int GetCountDown(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 1);
-		int minute = (int)LuaScriptMgr.GetNumber(L, 1);
-		string o = LuaFramework.LuaHelper.GetCountDown(minute);
+		int time = (int)LuaScriptMgr.GetNumber(L, 1);
+		string o = LuaFramework.LuaHelper.GetCountDown(time);
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
@@ -580,10 +580,10 @@ public class LuaFramework_LuaHelperWrap
 	static int ChangeSoldierAttribute(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
-		int charId = (int)LuaScriptMgr.GetNumber(L, 1);
+		int soldierId = (int)LuaScriptMgr.GetNumber(L, 1);
 		// Argument 2 must be a table of numbers, and it is converted to a float array.
-		float[] arributes = LuaScriptMgr.GetArrayNumber<float>(L, 2);
-		LuaFramework.LuaHelper.ChangeSoldierAttribute(charId, arributes);
+		float[] attributes = LuaScriptMgr.GetArrayNumber<float>(L, 2);
+		LuaFramework.LuaHelper.ChangeSoldierAttribute(soldierId, attributes);
 		return 0;
 	}
 
@@ -641,9 +641,9 @@ public class LuaFramework_LuaHelperWrap
 	static int isNotCostEnough(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
-		int money = (int)LuaScriptMgr.GetNumber(L, 1);
-		int moneyType = (int)LuaScriptMgr.GetNumber(L, 2);
-		bool o = LuaFramework.LuaHelper.isNotCostEnough(money, moneyType);
+		int type = (int)LuaScriptMgr.GetNumber(L, 1);
+		int costNum = (int)LuaScriptMgr.GetNumber(L, 2);
+		bool o = LuaFramework.LuaHelper.isNotCostEnough(type, costNum);
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
@@ -652,8 +652,8 @@ public class LuaFramework_LuaHelperWrap
 	static int IsSystemOpenWithForlua(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 1);
-		int problemId = (int)LuaScriptMgr.GetNumber(L, 1);
-		bool o = LuaFramework.LuaHelper.IsSystemOpenWithForlua(problemId);
+		int id = (int)LuaScriptMgr.GetNumber(L, 1);
+		bool o = LuaFramework.LuaHelper.IsSystemOpenWithForlua(id);
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
@@ -723,8 +723,8 @@ public class LuaFramework_LuaHelperWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		NetCardBuy processData = (NetCardBuy)LuaScriptMgr.GetNetObject(L, 1, typeof(NetCardBuy));
-		int shopId = (int)LuaScriptMgr.GetNumber(L, 2);
-		LuaFramework.LuaHelper.DealWithCardShop(processData, shopId);
+		int goodsId = (int)LuaScriptMgr.GetNumber(L, 2);
+		LuaFramework.LuaHelper.DealWithCardShop(processData, goodsId);
 		return 0;
 	}
 
@@ -733,8 +733,8 @@ public class LuaFramework_LuaHelperWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		NetCardBuy processData = (NetCardBuy)LuaScriptMgr.GetNetObject(L, 1, typeof(NetCardBuy));
-		int shopId = (int)LuaScriptMgr.GetNumber(L, 2);
-		LuaFramework.LuaHelper.DealWithCardReviewShop(processData, shopId);
+		int goodsId = (int)LuaScriptMgr.GetNumber(L, 2);
+		LuaFramework.LuaHelper.DealWithCardReviewShop(processData, goodsId);
 		return 0;
 	}
 
@@ -768,8 +768,8 @@ public class LuaFramework_LuaHelperWrap
 	static int GetLeftRightSoldier(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 1);
-		int index = (int)LuaScriptMgr.GetNumber(L, 1);
-		bool o = LuaFramework.LuaHelper.GetLeftRightSoldier(index);
+		int type = (int)LuaScriptMgr.GetNumber(L, 1);
+		bool o = LuaFramework.LuaHelper.GetLeftRightSoldier(type);
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
@@ -840,8 +840,8 @@ public class LuaFramework_LuaHelperWrap
 		else if (count == 2)
 		{
 			string strOrder = LuaScriptMgr.GetLuaString(L, 1);
-			string strOrders = LuaScriptMgr.GetLuaString(L, 2);
-			LuaFramework.LuaHelper.SaveShopOrders(strOrder, strOrders);
+			string chance = LuaScriptMgr.GetLuaString(L, 2);
+			LuaFramework.LuaHelper.SaveShopOrders(strOrder, chance);
 			return 0;
 		}
 		else
