@@ -17,8 +17,7 @@ namespace LuaFramework
 		public static Type GetType(string classname)
 		{
 			Assembly assb = Assembly.GetExecutingAssembly();
-			Type t=null;
-			t = assb.GetType(classname); ;
+			Type t = assb.GetType(classname);
 			if (t == null){
 				t=assb.GetType(classname);  
 			}
@@ -223,7 +222,7 @@ namespace LuaFramework
 			}
 
 			if (!ret) {
-				ManagerHelper.GetControlManager().CreateCtrl(new object[]{"Shared", "CostNotEnoughMessageBox", type});
+				ManagerHelper.GetControlManager().CreateCtrl("Shared", "CostNotEnoughMessageBox", type);
 			}
 			return ret;
 		}
@@ -299,7 +298,7 @@ namespace LuaFramework
 		}
 
 		public static string TimeToString(long time) {
-			TimeSpan span = new TimeSpan (time * 10000000);
+			TimeSpan span = new TimeSpan (time * TimeSpan.TicksPerSecond);
 			if (span.Days > 0) {
 				return Localization.Format("time_format1", span.Days.ToString ()) + 
 					span.Hours.ToString ("00") + ":" +
@@ -314,14 +313,13 @@ namespace LuaFramework
 
 		public static string DateToString(long time) {
 			DateTime originDate = System.TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-			TimeSpan span = new TimeSpan (time * 10000000);
+			TimeSpan span = new TimeSpan (time * TimeSpan.TicksPerSecond);
 			return  originDate.Add (span).ToString ("HH:mm:ss");
 		}
 
 		public static string GetCountDown(int time) {
-			string ret = string.Empty;
-			TimeSpan span = TimeSpan.FromSeconds ((double)time);
-			ret = Localization.Format("time_format3", Convert.ToString(span.Days),
+			TimeSpan span = TimeSpan.FromSeconds (time);
+			string ret = Localization.Format("time_format3", Convert.ToString(span.Days),
 					Convert.ToString(span.Hours), Convert.ToString(span.Minutes));
 			return ret;
 		}
@@ -409,8 +407,7 @@ namespace LuaFramework
 		}
 		
 		public static List<CopiesItem> GetCopiesItemData(int stageId) {
-			List<CopiesItem> items = null;
-			items = LuaHelper.GetDBDataManager().GetCopiesItem(stageId);
+			List<CopiesItem> items = LuaHelper.GetDBDataManager().GetCopiesItem(stageId);
 			items.Sort ((CopiesItem x, CopiesItem y) => {
 				return x.Id - y.Id;
 			});
@@ -436,7 +433,7 @@ namespace LuaFramework
 			{
 			    PublicTools.AddCommonItem(items[i]);
 			}
-		    Util.CallMethod("UIHelper", "ShowRewardBox", new object[] { items});
+		    Util.CallMethod("UIHelper", "ShowRewardBox", items);
 		    
             PlayerDataManager.GetInstance().CardShopData.SetValue(data.Goods);
 			PlayerInfo info = ManagerHelper.GetGameDataManager().GetPlayerInfo();
@@ -458,7 +455,7 @@ namespace LuaFramework
 			{
 			    PublicTools.AddCommonItem(items[i]);
 			}
-		    Util.CallMethod("UIHelper", "ShowRewardBox", new object[] { items});
+		    Util.CallMethod("UIHelper", "ShowRewardBox", items);
 		    
             PlayerDataManager.GetInstance().CardReviewShopData.SetValue(data.Goods);
 			PlayerInfo info = ManagerHelper.GetGameDataManager().GetPlayerInfo();
