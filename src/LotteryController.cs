@@ -132,7 +132,7 @@ public class LotteryController : MonoBehaviour
             UIMessageBox.ShowErrorCodeBox(nRet);
             return;
         }
-        ManagerHelper.GetSceneManager().ChangeSceneWithAnim(new System.Object[] { GameScene.LotteryResult });
+        ManagerHelper.GetSceneManager().ChangeSceneWithAnim(GameScene.LotteryResult);
         
     }
 

@@ -56,7 +56,7 @@ namespace LuaFramework.Manager
                 StartLoad();
             }
 
-            Screen.sleepTimeout = -1; //屏幕常亮
+            Screen.sleepTimeout = SleepTimeout.NeverSleep; //屏幕常亮
             Application.targetFrameRate = 30;
         }
 
@@ -174,7 +174,6 @@ namespace LuaFramework.Manager
             for (int i = 1; i < streamingFiles.Length; i++)
             {
                 string[] bundleArr = streamingFiles[i].Split(new char[] { ',' });
-                int errortime = 0;
                 if (!IsBundlePathInside(bundleArr[0]))
                 {
                     continue;
@@ -281,7 +280,6 @@ namespace LuaFramework.Manager
             for (int i = 0; i < listLoadBundles.Count; i++)
             {
                 string[] bundleArr = listLoadBundles[i].Split(new char[] { ',' });
-                int errortime = 0;
                 if (!IsBundlePathInside(bundleArr[0]))
                 {
                     OnUpdateFailed(bundleArr[0]);
@@ -441,7 +439,7 @@ namespace LuaFramework.Manager
             Localization.loadFunction = DBDataManager.LoadLanguageData;
 
 
-            string lt = ConfigManager.language.ToString(); ;
+            string lt = ConfigManager.language.ToString();
             if (ConfigManager.AdaLanguage)
             {
                 string[] languageArr = new string[] { };
