@@ -6,11 +6,9 @@ using LuaFramework.Manager;
 
 public class ConfigBehaviour : MonoBehaviour {
 	void Start () {
-		var configTextContent = string.Empty;
-		
 		// Entries are separated by newlines or ';', so the last line holds both urlServerList and
 		// bundleIdentifier.
-		configTextContent = "defaultShowHP=1\nlanguage=Chinese\ntype=China\ndiscount_shop=true\nfightPackage=true\nupdateWebUrl=http://updates.example/channel/android/\nloadServerList=true\nurlServerList=http://updates.example/channel/android/;bundleIdentifier=com.example.game";
+		var configTextContent = "defaultShowHP=1\nlanguage=Chinese\ntype=China\ndiscount_shop=true\nfightPackage=true\nupdateWebUrl=http://updates.example/channel/android/\nloadServerList=true\nurlServerList=http://updates.example/channel/android/;bundleIdentifier=com.example.game";
 		if (!string.IsNullOrEmpty(configTextContent)) {
 			ConfigManager.SetConfig(configTextContent);
 		}

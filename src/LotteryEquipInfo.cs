@@ -37,9 +37,9 @@ public class LotteryEquipInfo : MonoBehaviour
         m_AttNumber2.gameObject.SetActive(false);
         m_AttDesc1.gameObject.SetActive(false);
         
-        // Temp is 1 for flat stats (Atk, HP), which print as-is; every other attribute prints as a
-        // percentage.
-        int Temp = -1;
+        // valueKind is 1 for flat stats (Atk, HP), which print as-is; every other attribute prints
+        // as a percentage.
+        int valueKind = -1;
         double Value= 0;
         EquipmentDataDB db = ManagerHelper.GetDBDataManager().GetEquipmentData(equipId);
 
@@ -52,7 +52,7 @@ public class LotteryEquipInfo : MonoBehaviour
             string[] Name = new string[]{string.Empty  ,string.Empty , string.Empty };
             for (int i = 0; i < 3; i++)
             {
-                Temp = 0;
+                valueKind = 0;
                 if (i == 0)
                 {
                     Name[0] = db.Attributes1;
@@ -90,12 +90,12 @@ public class LotteryEquipInfo : MonoBehaviour
 
                 if (Name[i] == "Atk")
                 {
-                    Temp = 1;
+                    valueKind = 1;
                     m_NameTemp.text = Localization.Get("attribe_Atk");
                 }
                 else if (Name[i] == "HP")
                 {
-                    Temp = 1;
+                    valueKind = 1;
                     m_NameTemp.text = Localization.Get("attribe_HP");
                 }
                 else if (Name[i] == "AtkS")
@@ -135,12 +135,12 @@ public class LotteryEquipInfo : MonoBehaviour
                     m_NameTemp.text = Localization.Get("attribe_CD");
                 }
 
-                if (Temp != 1)
+                if (valueKind != 1)
                 {
 
                     // Fractions are shown as percentages with two decimals: 0.125 becomes
                     // "12.50%".
-                    m_NumeTemp.text = Convert.ToDouble(Value * 100).ToString("0.00") + "%";
+                    m_NumeTemp.text = (Value * 100).ToString("0.00") + "%";
                 }
                 else
                 {
