@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Applies per-language layout overrides to named children; skipped when language is 0.
+/// Applies per-language layout overrides to named children; skipped for Chinese.
 /// </summary>
 public class LCustomBase : MonoBehaviour
 {
@@ -13,7 +13,7 @@ public class LCustomBase : MonoBehaviour
     /// </summary>
     void Start()
     {
-        if ((int)ConfigManager.language == 0)
+        if (ConfigManager.language == ConfigManager.LanguageType.Chinese)
             return;
         
         // Falls back to the object name as the lookup key.

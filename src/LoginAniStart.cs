@@ -26,7 +26,7 @@ public class LoginAniStart : MonoBehaviour {
 		Invoke("ChangeLabel",18.5f);
 		StartAni();
 		// Whether the animation ends or the player skips it, StoryAnimationCtrl.End is called.
-		starPlay.AddCompleteListener(OnFightButtonAnimComplete);
+		starPlay.AddCompleteListener(OnStartAnimComplete);
 	}
 
 	public void StartAni()
@@ -39,7 +39,7 @@ public class LoginAniStart : MonoBehaviour {
 		LuaFramework.Util.CallMethod("StoryAnimationCtrl","End");
 	}
 
-	void OnFightButtonAnimComplete(Spine.AnimationState state, int trackIndex, int loopCount)
+	void OnStartAnimComplete(Spine.AnimationState state, int trackIndex, int loopCount)
 	{
 		LuaFramework.Util.CallMethod("StoryAnimationCtrl","End");
 	}
