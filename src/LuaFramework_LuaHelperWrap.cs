@@ -453,8 +453,8 @@ public class LuaFramework_LuaHelperWrap
 	static int getStringLength(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 1);
-		string tmp = LuaScriptMgr.GetLuaString(L, 1);
-		int o = LuaFramework.LuaHelper.getStringLength(tmp);
+		string str = LuaScriptMgr.GetLuaString(L, 1);
+		int o = LuaFramework.LuaHelper.getStringLength(str);
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
