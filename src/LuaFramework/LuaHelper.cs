@@ -332,9 +332,9 @@ namespace LuaFramework
 			PublicTools.AddCommonItem(item);
 		}
 
-		public static void ChangeSoldierAttribute(int v, float[] attribute) {
+		public static void ChangeSoldierAttribute(int soldierId, float[] attribute) {
 			foreach (var soldier in Fight.LocalPlayer.Instance.m_SoldierList) {
-				if (soldier != null && soldier.BaseData.Id == v) {
+				if (soldier != null && soldier.BaseData.Id == soldierId) {
 					for (int j = 0; j < attribute.Length; j++) {
 						switch (j) {
 						case 0:
